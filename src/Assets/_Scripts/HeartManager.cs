@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class HeartManager : MonoBehaviour 
+{
+	void Start () 
+    {
+	
+    }
+
+	void Update () 
+    {
+	
+	}
+
+    public void DisableHeart()
+    {
+        GameObject.Find("Princess").GetComponent<PrincessManager>().DisableHeart();
+    }
+}
