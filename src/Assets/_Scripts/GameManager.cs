@@ -2952,6 +2952,7 @@ public class GameManager : MonoBehaviour
 			objBadEnding.SetActive(false);
 			objRealEnding.SetActive(true);
 			objPrincess.SetActive(true);
+			objPrincess.GetComponent<PrincessManager>().Jump();
 
 			SoundManager.Instance.PlayBGM("sfx_bgm_good_ending_01");
 			SocialManager.Instance.UnlockProgressPrincessAchievement();
@@ -3252,6 +3253,7 @@ public class GameManager : MonoBehaviour
 		if (MonsterLevel == 30)
 		{
 			isBossReady = true;
+			ReadyCallBoss();
 		}
 	}
 	
