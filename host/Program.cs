@@ -1,1 +1,24 @@
-class Program { static void Main() { } }
+// The example host: does Unity's part (scenes, frames, taps) for the game, driven by typed commands.
+using System;
+using UnityEngine;
+
+class Program
+{
+	static void Main(string[] args)
+	{
+		PlayerPrefs.FilePath = args.Length > 0 ? args[0] : "playerprefs.txt";
+		Probe.Start();
+		Scenes.Register();
+		Engine.LoadScene("MenuScene");
+		Engine.Step();
+		if (!Console.IsInputRedirected) Console.WriteLine(Commands.Help);
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			if (Console.IsInputRedirected) Console.WriteLine("> " + line);
+			string output = Commands.Run(line);
+			if (output.Length > 0) Console.Write(output);
+		}
+		if (Engine.QuitRequested) Console.WriteLine("bye");
+	}
+}
