@@ -1,0 +1,339 @@
+// Jobs 15-24: death, the story ending, endless mode, artifacts, the angel, tips, pause and options, score and saving, Game Center, game speed.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Set-ups shared by EndTests and RuleTests.
+static class Play
+{
+	public static GameManager GM { get { return GameManager.Instance; } }
+	public static CharacterManager Hero { get { return CharacterManager.Instance; } }
+
+	// A monster from the pool, placed as GameManager.PickupMonster places one (type 1: elite).
+	public static MonsterManager Spawn(int index, float x, int type = 0)
+	{
+		GameObject m = GM.monsterPool.pop();
+		m.transform.localPosition = new Vector3(x, -155, -2);
+		m.transform.localEulerAngles = new Vector3(0, 0, -180);
+		m.transform.localScale = new Vector3(128, 128, 5);
+		m.rigidbody.velocity = Vector3.zero;
+		MonsterManager mon = m.GetComponent<MonsterManager>();
+		mon.SetData(GM.monsterArray[index], type);
+		mon.UpdateSpeed();
+		m.SetActive(true);
+		return mon;
+	}
+
+	// Every tutorial and tip already seen, so none pauses the run.
+	public static void NoTips()
+	{
+		GameManager g = GM;
+		g.tutorialStart = g.tutorialCharacter = g.tutorialItem = g.tutorialTipAbility = g.tutorialTipPotion = g.tutorialTipAngel = 1;
+		g.tutorialTipAir = g.tutorialTipChest = g.tutorialTipTooltip = g.tutorialTipShop = g.tutorialTipDeco = 1;
+		g.tutorialViral1 = g.tutorialViral2 = g.tutorialViral3 = g.tutorialViral4 = 1;
+	}
+
+	// The live monsters on the stage.
+	public static MonsterManager[] Monsters()
+	{
+		return Engine.Objects.Where(o => o.name == "Monster(Clone)" && o.activeInHierarchy).Select(o => o.GetComponent<MonsterManager>())
+			.Where(m => m.GetState() != MonsterManager.MonState.DEAD).ToArray();
+	}
+
+	public static void ClearMonsters()
+	{
+		foreach (MonsterManager m in Monsters()) m.DeactiveMonster();
+	}
+
+	// The floating messages now shown.
+	public static string Messages()
+	{
+		return string.Join("|", Engine.Objects.Where(o => o.name == "Message(Clone)" && o.activeInHierarchy)
+			.Select(o => o.transform.FindChild("Label").GetComponent<UILabel>().text));
+	}
+
+	public static void Field(string name, object value)
+	{
+		typeof(GameManager).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(GM, value);
+	}
+}
+
+public class EndTests : GameTest
+{
+	static GameManager GM { get { return Play.GM; } }
+	static CharacterManager Hero { get { return Play.Hero; } }
+
+	// 15: a dead hero counts a death, shows the game-over panel, loses two monster levels, saves, and an ad gives 5 gems.
+	[Fact]
+	public void DeathEndsTheRunWithGameOverPenaltyAndAd()
+	{
+		NewStoryGame();
+		Go();
+		GM.SetMonsterLevel(4);
+		Play.Spawn(29, -100); // the Red Dragon: 150 - 5 armour > 100 HP
+		Run("wait 1.3");
+		Assert.Equal(CharacterManager.CharState.DEAD, Hero.GetState());
+		string screen = Run("show");
+		foreach (string button in new[] { "RetryButton/Label: Retry", "MainMenuButton/Label", "GameOver/Label", "ShopButton/Label", "WatchButton/Label" })
+			Assert.Contains(button, screen);
+		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("deathCount"));
+		Assert.Equal(2, EncryptedPlayerPrefs.GetInt("monLv"));
+		Run("wait 1.1", "call GameManager.DeactiveTutorialShop", "call GameManager.ShowUnityAds");
+		Assert.Equal("5", Label("GemLabel"));
+		Run("call GameManager.Retry", "wait 0.1");
+		Assert.Equal(2, GM.GetMonsterLevel());
+		Assert.Equal(5, Hero.GetGem());
+		Assert.Equal("100/100", Label("HPLabel"));
+		NoErrors();
+	}
+
+	// The run to the Red Dragon at level 30: boss message and button, the boss called and slain.
+	internal static void SlayBoss()
+	{
+		Play.NoTips();
+		GM.SetMonsterLevel(30);
+		Play.Field("monsterLevelupCount", 0f); // the next level-up is due
+		Commands.Run("wait 4.5"); // no spawns or level-ups in the first 100 units of a run
+		Assert.True(GM.objBossButton.activeSelf);
+		Assert.Contains("The Red Dragon is coming!", Play.Messages());
+		Play.ClearMonsters();
+		Commands.Run("call GameManager.ClickCallBoss");
+		MonsterManager boss = Play.Monsters().Single();
+		Assert.Equal("Red Dragon", boss.monData.name);
+		boss.Damage(8000, false, false);
+		Commands.Run("wait 11.2");
+	}
+
+	// 16: level 30 -> boss -> its death: artifact, kingdom saved, bad ending with a hint -> result -> credits -> menu.
+	[Fact]
+	public void StoryEndsWithTheRedDragon()
+	{
+		NewStoryGame();
+		Go();
+		SlayBoss();
+		Assert.True(GM.objBadEnding.activeInHierarchy);
+		Assert.False(GM.objRealEnding.activeInHierarchy);
+		Assert.StartsWith("Hint", GM.objBadEnding.transform.FindChild("Label").GetComponent<UILabel>().text);
+		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("saveKingdom"));
+		Assert.Equal(1, GM.GetArtifactCount(10));
+		Run("tap");
+		Assert.True(GM.objResult.activeSelf);
+		Run("tap");
+		Assert.True(GM.objCredit.activeSelf);
+		Run("tap");
+		Assert.Equal("MenuScene", Engine.SceneName);
+		NoErrors();
+	}
+
+	// 17: endless mode from the menu once a kingdom is saved: level 31, elites, a bonfire break that heals, Keep on, dragon artifacts 11-20.
+	[Fact]
+	public void EndlessModeRunsWithElitesBreaksAndUpgradableArtifacts()
+	{
+		EncryptedPlayerPrefs.SetInt("saveKingdom", 1);
+		Run("call MainMenuManager.ClickNewGame", "call MainMenuManager.EndlessNewGame", "call MainMenuManager.SelectKnight", "wait 0.1");
+		Assert.True(GM.isEndlessMode);
+		Assert.Equal(31, GM.GetMonsterLevel());
+		Assert.True(GM.objDistance.activeSelf);
+		Go();
+		Play.NoTips();
+		Run("wait 4.5"); // no spawns in the first 100 units of a run
+		Play.Field("monsterEliteCount", 0f);
+		Run("wait 0.1");
+		Assert.Contains(Play.Monsters(), m => m.monData.hp == 2 * GM.monsterArray[m.monData.id - 1000].hp);
+		Play.Spawn(30, -100); // a Fire Imp hits for 136 - 150 armour: 1
+		Run("wait 1.3");
+		Assert.Equal("99/100", Label("HPLabel"));
+		Play.ClearMonsters();
+		Play.Field("bonfireUpdateCount", 0.1f);
+		Run("wait 7");
+		Assert.True(GM.objBreaktime.activeSelf);
+		Assert.Equal(GameManager.GameState.BREAKTIME, GM.GetState());
+		Assert.Equal("100/100", Label("HPLabel"));
+		Run("call GameManager.Keepon");
+		Assert.Equal(GameManager.GameState.PLAY, GM.GetState());
+		Assert.Equal(CharacterManager.CharState.RUN, Hero.GetState());
+		Play.Spawn(59, 600).Damage(69230, false, false); // a Green Dragon slain
+		ArtifactLevel lv = GM.artifactLevel;
+		Assert.Equal(1, lv.NecklaceManaLevel + lv.NecklaceTreasureLevel + lv.JewelProtectectionLevel + lv.SpellBookRecluseLevel + lv.SpellBookDestroyerLevel
+			+ lv.RingHealthLevel + lv.RingManaLevel + lv.FeatherGriffonLevel + lv.CandlestickLuckLevel + lv.LampMagicLevel);
+		Assert.Equal(1, GM.GetArtifactCount(20) - GM.GetArtifactCount(10));
+		NoErrors();
+	}
+
+	// Artifacts in the prefs, then the menu as a new run shows it.
+	internal static void OwnArtifacts(string owned)
+	{
+		EncryptedPlayerPrefs.SetString("artifact", owned);
+		Engine.LoadScene("MenuScene");
+		Engine.Step();
+	}
+
+	// 18: an owned artifact equipped from the menu applies its ability (6: HP max +30%); an event (first potion) finds another, shown.
+	[Fact]
+	public void ArtifactsAreEquippedFromTheMenuAndFoundByEvents()
+	{
+		OwnArtifacts("00000100000000000000");
+		Run("call MainMenuManager.ClickNewGame", "call MainMenuManager.StoryNewGame", "call MainMenuManager.SelectKnight");
+		Assert.True(Obj("ArtifactPanel").activeSelf);
+		Run("call MainMenuManager.Click_6", "call MainMenuManager.EquipArtifactOK", "tap", "wait 0.1");
+		Assert.Equal("130/130", Label("HPLabel"));
+		Play.Spawn(0, -100); // a Slime's hit: 1
+		Run("wait 1.3", "call CharacterManager.ClickHPPotion");
+		Assert.Equal("130/130", Label("HPLabel"));
+		Assert.Equal(2, GM.GetArtifactCount(20));
+		Assert.Contains("You found an artifact!", Play.Messages());
+		Run("wait 3.4");
+		Assert.True(GM.objArtifact.activeSelf);
+		NoErrors();
+	}
+
+	// 19: the angel flies in; the first time its tip stops it; tapped, it rewards (gems with this seed).
+	[Fact]
+	public void AngelShowsItsTipOnceAndRewardsATap()
+	{
+		NewStoryGame();
+		Go();
+		GM.objAngel.SetActive(true); // as GameManager.ActiveAngel
+		Run("wait 2.5");
+		Assert.True(GM.objTipAngel.activeSelf);
+		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("tutorialTipAngel"));
+		Run("call GameManager.DeactiveTutorialTipAngel");
+		UnityEngine.Random.seed = 1;
+		Run("press Angel", "wait 3");
+		Assert.False(GM.objAngel.activeSelf);
+		Assert.True(Hero.GetGem() > 0);
+		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("countAngel"));
+		NoErrors();
+	}
+
+	// 20: the start tutorial and a viral prompt (level 5) show once, saved for later runs.
+	[Fact]
+	public void TutorialsAndTipsShowOnlyOnce()
+	{
+		NewStoryGame();
+		Run("call CharacterManager.OnPressGo");
+		Assert.True(GM.objTutorial.activeSelf);
+		Run("call GameManager.DeactiveTutorialStart");
+		GM.SetMonsterLevel(5);
+		Run("wait 0.1");
+		Assert.True(GM.objViral1.activeSelf);
+		Run("call GameManager.AcceptTutorialViral1", "call GameManager.GotoMainMenu", "call MainMenuManager.ClickContinue", "wait 0.1");
+		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("tutorialViral1"));
+		GM.SetMonsterLevel(5);
+		Run("call CharacterManager.OnPressGo", "wait 0.1");
+		Assert.False(GM.objTutorial.activeSelf);
+		Assert.False(GM.objViral1.activeSelf);
+		Assert.Equal(GameManager.GameState.PLAY, GM.GetState());
+		NoErrors();
+	}
+
+	// 21: pause by Escape and button, resume; weather off and on; the button layout swap; vibrate; back to the menu.
+	[Fact]
+	public void PauseOptionsAndMainMenu()
+	{
+		NewStoryGame();
+		Go();
+		Run("key escape");
+		Assert.True(GM.objPause.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		Run("key escape");
+		Assert.False(GM.objPause.activeSelf);
+		Run("call GameManager.ActivePause", "call GameManager.DisablePause");
+		Assert.Equal(GameManager.GameState.PLAY, GM.GetState());
+		Assert.Equal(1, Time.timeScale);
+
+		Play.Field("weatherState", 2); // snow
+		Vector3 potion = Obj("HPPotionButton").transform.localPosition, skill = Obj("WSkillButton").transform.localPosition;
+		Run("call GameManager.OpenOption", "call OptionManager.OffWeather");
+		Assert.False(Obj("Snowfall").activeSelf);
+		Run("call OptionManager.OnWeather", "call OptionManager.TypeTwo", "call OptionManager.OnVibrate", "call GameManager.CloseOption");
+		Assert.True(Obj("Snowfall").activeSelf);
+		Assert.Equal(skill, Obj("HPPotionButton").transform.localPosition);
+		Assert.Equal(potion, Obj("WSkillButton").transform.localPosition);
+		Play.Spawn(0, -100);
+		Assert.Contains("vibrate", Run("wait 1.3"));
+
+		Run("call GameManager.GotoMainMenu");
+		Assert.Equal("MenuScene", Engine.SceneName);
+		NoErrors();
+	}
+
+	// 22: a kill scores; highscore follows; autosave within 2 s; Continue resumes gold, score, level and hero.
+	[Fact]
+	public void ScoreIsAutosavedAndContinueResumes()
+	{
+		NewStoryGame();
+		Go();
+		Play.NoTips();
+		Play.Field("monsterLevelupCount", 0f); // a level-up is due
+		Play.Spawn(0, -100);
+		Run("wait 4.5");
+		Play.Monsters().First(m => m.transform.localPosition.x < 0).Damage(100, false, false);
+		Run("wait 3");
+		int score = GM.GetCurScore();
+		Assert.True(score >= SCORE.Monster);
+		Assert.Equal(score.ToString(), Label("ScoreLabel"));
+		Assert.Equal(score, GM.GetHighscore());
+		Assert.Equal("5 G", Label("GoldLabel"));
+		string hp = Label("HPLabel");
+		Hero.AddGem(3);
+		Hero.AddKey(1);
+		Run("wait 2");
+		Assert.Equal(score, EncryptedPlayerPrefs.GetInt("curscore"));
+		Assert.Equal(score, EncryptedPlayerPrefs.GetInt("highscore"));
+		Assert.Equal(5, EncryptedPlayerPrefs.GetLong("gold"));
+
+		Run("call GameManager.GotoMainMenu");
+		Assert.Equal(score.ToString(), Label("highscoreLabel"));
+		Run("call MainMenuManager.ClickContinue", "wait 0.1");
+		Assert.Equal(score, GM.GetCurScore());
+		Assert.Equal(5, GM.GetHaveGold());
+		Assert.Equal(2, GM.GetMonsterLevel());
+		Assert.Equal(hp, Label("HPLabel"));
+		Assert.Equal(3, Hero.GetGem());
+		Assert.Equal(1, Hero.GetKey());
+		NoErrors();
+	}
+
+	// 23: a five-kill combo unlocks its achievement; the score earned reaches the leaderboard from the menu.
+	[Fact]
+	public void PlayEarnsAchievementsAndLeaderboardScores()
+	{
+		GameCenterManager.achievements.Clear();
+		GameCenterManager.scores.Clear();
+		NewStoryGame();
+		Go();
+		Play.NoTips();
+		for (int i = 0; i < 5; i++) Play.Spawn(0, 200 + 10 * i);
+		foreach (MonsterManager m in Play.Monsters().Where(m => m.transform.localPosition.x >= 200)) m.Damage(30, false, false);
+		Assert.Equal(100f, GameCenterManager.achievements["artifact19_free"]);
+		Run("wait 2.1", "call GameManager.GotoMainMenu", "call MainMenuManager.ClickRanking");
+		Assert.Equal(5 * SCORE.Monster, GameCenterManager.scores["story_highscore_free"]);
+		NoErrors();
+	}
+
+	// 24: 2x doubles the land speed and the monsters follow; 3x is refused while the lock shows.
+	[Fact]
+	public void GameSpeedChangesAndThreeTimesIsLocked()
+	{
+		NewStoryGame();
+		Go();
+		Play.NoTips();
+		LandManager land = Obj("LandManager").GetComponent<LandManager>();
+		MonsterManager mon = Play.Spawn(0, 600);
+		float x = mon.transform.localPosition.x;
+		Run("wait 0.2");
+		float dx1 = x - mon.transform.localPosition.x;
+		Run("call LandManager.Speed2x");
+		Assert.Equal(2 * land.baseSpeed, land.GetSpeed());
+		x = mon.transform.localPosition.x;
+		Run("wait 0.2");
+		Assert.Equal(2 * dx1, x - mon.transform.localPosition.x, 1);
+		Run("call LandManager.Speed3x");
+		Assert.Equal(2 * land.baseSpeed, land.GetSpeed());
+		Assert.Contains("Locked", Play.Messages());
+		Run("call LandManager.Speed1x");
+		Assert.Equal(land.baseSpeed, land.GetSpeed());
+		NoErrors();
+	}
+}
