@@ -1,4 +1,4 @@
-// Stand-in for the Unity player itself (Engine: scenes, frame loop, callbacks by name, Invoke, coroutines) and its static services: Time, Input, Application, Screen, Handheld, Debug.
+// Stand-in for the Unity player itself (Engine: scenes, frame loop, callbacks by name, Invoke, coroutines) and its static services: Time, Input, Application, Screen, Handheld.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -225,7 +225,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public Touch(int fingerId, Vector2 position, TouchPhase phase) { this.fingerId = fingerId; this.position = position; this.phase = phase; }
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public TouchPhase phase { get; set; }
@@ -240,16 +239,11 @@ namespace UnityEngine
 
 		public static void SetKeyDown(KeyCode key) { keys.Add(key); }
 		public static void SetMouseButtonDown(int button) { buttons.Add(button); }
-		public static void SetTouches(params Touch[] t) { current = t; }
-		public static void SetMousePosition(Vector3 position) { mousePosition = position; }
 		internal static void Clear() { keys.Clear(); buttons.Clear(); current = new Touch[0]; }
 
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) || key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2 && buttons.Contains(key - KeyCode.Mouse0); }
-		public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
 		public static bool GetMouseButtonDown(int button) { return buttons.Contains(button); }
-		public static Vector3 mousePosition { get; private set; }
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
-		public static int touchCount { get { return current.Length; } }
 	}
 
 	public enum SystemLanguage
@@ -263,7 +257,6 @@ namespace UnityEngine
 	{
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static int targetFrameRate = -1;
-		public static string loadedLevelName { get { return Engine.SceneName; } }
 		// Unity loads the level at the end of the frame; outside a frame, at the start of the next Step.
 		public static void LoadLevel(string name) { Engine.pendingScene = name; }
 		public static void Quit() { Engine.QuitRequested = true; Engine.Log("quit"); }
@@ -279,11 +272,4 @@ namespace UnityEngine
 	}
 
 	public static class Handheld { public static void Vibrate() { Engine.Log("vibrate"); } }
-
-	public static class Debug
-	{
-		public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Engine.Log("warning: " + message); }
-		public static void LogError(object message) { Engine.Log("error: " + message); }
-	}
 }
