@@ -3,7 +3,7 @@ using UnityEngine;
 public class LandManager : MonoBehaviour 
 {
 	public float baseSpeed = 0.5f;
-	public float landWidth = 1136f;
+	private float landWidth = 1136f;
 
 	// 1x, 2x, 3x
 	private float speedRate = 1f;
