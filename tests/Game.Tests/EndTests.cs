@@ -104,13 +104,21 @@ public class EndTests : GameTest
 		Commands.Run("wait 11.2");
 	}
 
-	// 16: level 30 -> boss -> its death: artifact, kingdom saved, bad ending with a hint -> result -> credits -> menu.
+	// 16: level 30 -> boss -> its death: artifact, kingdom saved, a new game saved while the hero plays on unchanged,
+	// bad ending with a hint -> result -> credits -> menu.
 	[Fact]
 	public void StoryEndsWithTheRedDragon()
 	{
 		NewStoryGame();
+		GM.AddGold(50);
+		Run("call CharacterManager.ClickEndUp");
+		Hero.AddKey(2);
+		Hero.AddHPPotion(2);
 		Go();
 		SlayBoss();
+		Assert.Equal(new object[] { 1, "100/145" }, new object[] { Hero.GetEnd(), Label("HPLabel") });
+		Assert.Equal(new object[] { "new", 1, 0L, 0, 1, 2 }, new object[] { EncryptedPlayerPrefs.GetString("GameState"), EncryptedPlayerPrefs.GetInt("monLv"),
+			EncryptedPlayerPrefs.GetLong("gold"), EncryptedPlayerPrefs.GetInt("key"), EncryptedPlayerPrefs.GetInt("hpPotion"), EncryptedPlayerPrefs.GetInt("manaPotion") });
 		Assert.True(GM.objBadEnding.activeInHierarchy);
 		Assert.False(GM.objRealEnding.activeInHierarchy);
 		Assert.StartsWith("Hint", GM.objBadEnding.transform.FindChild("Label").GetComponent<UILabel>().text);

@@ -75,6 +75,8 @@ public class MenuTests : GameTest
 		EncryptedPlayerPrefs.SetString("GameState", "continue");
 		EncryptedPlayerPrefs.SetLong("gold", 500);
 		EncryptedPlayerPrefs.SetInt("monLv", 5);
+		EncryptedPlayerPrefs.SetInt("gem", 7);
+		EncryptedPlayerPrefs.SetInt("key", 2);
 		ReloadMenu();
 		Shown("Continue");
 		Menu("ClickNewGame");
@@ -87,6 +89,7 @@ public class MenuTests : GameTest
 		Run("tap", "wait 0.1");
 		Assert.Equal(0, GameManager.Instance.GetHaveGold());
 		Assert.Equal(1, GameManager.Instance.GetMonsterLevel());
+		Assert.Equal(new[] { "7", "0", "50/50" }, new[] { Label("GemLabel"), Label("KeyLabel"), Label("MPLabel") }); // gems kept
 		NoErrors();
 	}
 

@@ -202,6 +202,17 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
+	public void Skills_TheAirJuggleStrikesEachLiftedMonsterAgain()
+	{
+		Start();
+		MonsterManager m = Monster(300);
+		Gm.artifactAbility.chanceAirSkill = 100;
+		Run("call SkillManager.ClickSkill");
+		Assert.Equal(10f / 30, Bar(m), 3);
+		NoErrors();
+	}
+
+	[Fact]
 	public void Fireball_TheSorcerersFliesAndHitsTheFirstMonster()
 	{
 		Start("SelectSorcerer");
@@ -283,11 +294,11 @@ public class RunTests : GameTest
 		{
 			for (int i = 0; i < 10; i++) Place(Gm.decoPool, -100 + 15 * i);
 			Run("wait 5");
-			Assert.Equal(10, Gm.countDestoryDeco);
 			return EncryptedPlayerPrefs.GetString("artifact", "").Count(c => c == '1');
 		};
 		Start();
 		Assert.Equal(0, breakTen());
+		Assert.Equal(10, Gm.countDestoryDeco);
 		Hidden("ArtifactPopup");
 		EncryptedPlayerPrefs.SetString("artifact", "00001000000000000000");
 		Run("call GameManager.Retry", "wait 0.1");
@@ -295,6 +306,9 @@ public class RunTests : GameTest
 		Assert.Equal(2, breakTen());
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("HaveDecoArtifact"));
 		Shown("ArtifactPopup");
+		Run("call GameManager.Retry", "wait 0.1");
+		Go();
+		Assert.Equal(2, breakTen()); // found once
 		NoErrors();
 	}
 

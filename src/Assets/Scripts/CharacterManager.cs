@@ -420,6 +420,7 @@ public class CharacterManager : MonoBehaviour
 
 			foreach (GameObject obj in targets)
 			{
+				Strike(obj, atk);
 				gm.DisplayHitCombo();
 			}
 
@@ -810,14 +811,7 @@ public class CharacterManager : MonoBehaviour
 		weaponOption1 = weaponOption2 = armorOption1 = armorOption2 = helmetOption1 = helmetOption2 = 0;
 		pantsOption1 = pantsOption2 = shieldOption1 = shieldOption2 = shoesOption1 = shoesOption2 = 0;
 		glovesOption1 = glovesOption2 = 0;
-
-		strLv = dexLv = intLv = endLv = 0;
 		key = 0;
-
-		CalcMax();
-		curHp = hpMax;
-		curMp = mpMax;
-		Refresh();
 	}
 
 	#endregion
@@ -859,10 +853,7 @@ public class CharacterManager : MonoBehaviour
 		SaveItem("glovesOption1", glovesOption1);
 		SaveItem("glovesOption2", glovesOption2);
 
-		SaveItem("gem", gem);
 		SaveItem("key", key);
-		SaveItem("hpPotion", hpPotion);
-		SaveItem("manaPotion", manaPotion);
 	}
 
 	public void SaveCharacterAll()
@@ -910,18 +901,14 @@ public class CharacterManager : MonoBehaviour
 		hpPotion = EncryptedPlayerPrefs.GetInt("hpPotion", 0);
 		manaPotion = EncryptedPlayerPrefs.GetInt("manaPotion", 0);
 
-		// 저장된 HP 가 없거나 0 이면 가득 채운다
+		// 저장된 HP 가 없거나 0 이면 (새 게임, 사망) 가득 채운다
 		CalcMax();
 		curHp = EncryptedPlayerPrefs.GetInt("curHp", 0);
-		curMp = EncryptedPlayerPrefs.GetInt("curMp", -1);
+		curMp = EncryptedPlayerPrefs.GetInt("curMp", 0);
 
 		if (curHp <= 0)
 		{
 			curHp = hpMax;
-		}
-
-		if (curMp < 0)
-		{
 			curMp = mpMax;
 		}
 

@@ -71,7 +71,11 @@ public class DecoManager : MonoBehaviour
 
 		bEnter = true;
 		GameManager.Instance.AddScore(SCORE.Deco * GameManager.Instance.GetDecoDropRate(), myTransform.localPosition);
-		GameManager.Instance.IncreaseDestroyDeco();
+
+		if (!GameManager.Instance.HaveDecoArtifact())
+		{
+			GameManager.Instance.IncreaseDestroyDeco();
+		}
 
 		if (GameManager.Instance.tutorialTipDeco == 0)
 		{
