@@ -2,7 +2,15 @@ using UnityEngine;
 
 public class AchievementsManager : MonoBehaviour 
 {
-	public static AchievementsManager Instance;
+	private static AchievementsManager instance;
+
+	public static AchievementsManager Instance
+	{
+		get
+		{
+			return instance;
+		}
+	}
 
 	// 이번 판에 열지 않고 지나친 상자 수
 	private int countPassTreasure;
@@ -16,7 +24,7 @@ public class AchievementsManager : MonoBehaviour
 
 	void Awake () 
 	{
-		Instance = this;
+		instance = this;
 	}
 
 	int AddCount(string key)

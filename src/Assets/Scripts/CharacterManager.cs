@@ -11,7 +11,15 @@ public class CharacterManager : MonoBehaviour
 		DEAD,
 	};
 
-	public static CharacterManager Instance;
+	private static CharacterManager instance;
+
+	public static CharacterManager Instance
+	{
+		get
+		{
+			return instance;
+		}
+	}
 
 	private CharState charState = CharState.IDLE;
 
@@ -63,7 +71,7 @@ public class CharacterManager : MonoBehaviour
 
 	void Awake () 
 	{
-		Instance = this;
+		instance = this;
 	}
 
 	void Start () 
@@ -556,42 +564,33 @@ public class CharacterManager : MonoBehaviour
 
 	public void ClickStrUp()
 	{
-		if (strLv < GetMaxLevel() && GameManager.Instance.SpendMoney(GameManager.Instance.charArray[strLv + 1].strMoney))
-		{
-			strLv++;
-			StatChanged();
-		}
+		StatUp(ref strLv, c => c.strMoney);
 	}
 
 	public void ClickDexUp()
 	{
-		if (dexLv < GetMaxLevel() && GameManager.Instance.SpendMoney(GameManager.Instance.charArray[dexLv + 1].dexMoney))
-		{
-			dexLv++;
-			StatChanged();
-		}
+		StatUp(ref dexLv, c => c.dexMoney);
 	}
 
 	public void ClickIntUp()
 	{
-		if (intLv < GetMaxLevel() && GameManager.Instance.SpendMoney(GameManager.Instance.charArray[intLv + 1].intMoney))
-		{
-			intLv++;
-			StatChanged();
-		}
+		StatUp(ref intLv, c => c.intMoney);
 	}
 
 	public void ClickEndUp()
 	{
-		if (endLv < GetMaxLevel() && GameManager.Instance.SpendMoney(GameManager.Instance.charArray[endLv + 1].hpMoney))
-		{
-			endLv++;
-			StatChanged();
-		}
+		StatUp(ref endLv, c => c.hpMoney);
 	}
 
-	void StatChanged()
+	// 다음 레벨(charArray[lv + 1])의 가격을 내고 능력치를 올린다
+	void StatUp(ref int lv, System.Func<CharacterProperty, int> price)
 	{
+		if (lv >= GetMaxLevel() || !GameManager.Instance.SpendMoney(price(GameManager.Instance.charArray[lv + 1])))
+		{
+			return;
+		}
+
+		lv++;
 		SoundManager.Instance.Play_Effect_Sound("sfx_se_ui_spend_money_01");
 		ShopManager.Instance.CharacterUpdate();
 		ApplyData();
@@ -700,8 +699,8 @@ public class CharacterManager : MonoBehaviour
 		curHp = Mathf.Clamp(curHp, 0, hpMax);
 		curMp = Mathf.Clamp(curMp, 0, mpMax);
 
-		HUD("HPLabel").text = curHp + "/" + hpMax;
-		HUD("MPLabel").text = curMp + "/" + mpMax;
+		GameManager.Instance.labelHp.text = curHp + "/" + hpMax;
+		GameManager.Instance.labelMp.text = curMp + "/" + mpMax;
 		HUD("GemLabel").text = gem.ToString();
 		HUD("KeyLabel").text = key.ToString();
 		HUD("HPPotionButton/Label").text = hpPotion.ToString();

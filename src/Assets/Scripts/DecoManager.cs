@@ -3,7 +3,6 @@ using UnityEngine;
 public class DecoManager : MonoBehaviour 
 {
 	private float speed;
-	private int decoType;
 
 	// 캐릭터가 부딪혀 부서졌나 확인
 	private bool bEnter;
@@ -54,7 +53,6 @@ public class DecoManager : MonoBehaviour
 
 	public void SetDecoType(int type)
 	{
-		decoType = type;
 	}
 
 	public void DeactiveDeco()

@@ -4,14 +4,22 @@ using System.Collections.Generic;
 
 public class FxManager : MonoBehaviour 
 {
-	public static FxManager Instance;
+	private static FxManager instance;
+
+	public static FxManager Instance
+	{
+		get
+		{
+			return instance;
+		}
+	}
 
 	// 이펙트 이름별 풀
 	private Dictionary<string, ObjectPool<GameObject>> fxPool = new Dictionary<string, ObjectPool<GameObject>>();
 
 	void Awake () 
 	{
-		Instance = this;
+		instance = this;
 	}
 
 	public void LoadFx()
@@ -28,7 +36,7 @@ public class FxManager : MonoBehaviour
 
 			fxPool[fxName] = new ObjectPool<GameObject>(1, () =>
 			{
-				GameObject obj = (prefab != null) ? Instantiate(prefab) as GameObject : new GameObject(fxName);
+				GameObject obj = Instantiate(prefab) as GameObject;
 				obj.transform.parent = GameManager.Instance.objectPool.transform;
 				obj.transform.localScale = Vector3.one;
 				obj.SetActive(false);
