@@ -10,7 +10,6 @@ namespace UnityEngine
 		internal readonly List<Component> comps = new List<Component>();
 		internal bool keep;
 		bool active = true;
-		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
@@ -38,8 +37,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -141,7 +138,6 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(src.name);
 			go.active = src.active;
-			go.tag = src.tag;
 			map[src] = go;
 			Transform t = go.transform, st = src.transform;
 			map[st] = t;

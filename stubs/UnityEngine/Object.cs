@@ -1,4 +1,4 @@
-// Stand-in for Unity's Object: name, implicit bool and == that treat destroyed objects as null, Instantiate, Destroy, DontDestroyOnLoad, FindObjectOfType.
+// Stand-in for Unity's Object: name, implicit bool and == that treat destroyed objects as null, Instantiate, DontDestroyOnLoad, FindObjectOfType.
 using System;
 
 namespace UnityEngine
@@ -33,15 +33,6 @@ namespace UnityEngine
 			Object o = original.CloneRaw();
 			o.name = original.name + "(Clone)";
 			return o;
-		}
-
-		public static void Destroy(Object obj)
-		{
-			if (!obj) return;
-			if (obj is GameObject go) go.DestroyTree();
-			else if (obj is Transform) Engine.Error("Can't destroy Transform component of '" + obj.name + "'.");
-			else if (obj is Component c) c.Detach();
-			else obj.destroyed = true;
 		}
 
 		public static void DontDestroyOnLoad(Object target)

@@ -5,14 +5,12 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool useGravity = true;
-		public bool isKinematic;
 
 		public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 
 		internal void Integrate(float dt)
 		{
-			if (isKinematic) return;
 			if (useGravity) velocity += new Vector3(0, -9.81f, 0) * dt;
 			transform.position += velocity * dt;
 		}
@@ -30,14 +28,12 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(ray, out hitInfo); }
 	}
 
@@ -52,19 +48,6 @@ namespace UnityEngine
 	{
 		public int cullingMask = -1;
 		public float nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 1f;
-
-		public static Camera main
-		{
-			get
-			{
-				Camera first = null;
-				foreach (GameObject go in Engine.all)
-					if (go.activeInHierarchy)
-						foreach (Component c in go.comps)
-							if (c is Camera cam && cam.enabled) { if (go.tag == "MainCamera") return cam; if (first == null) first = cam; }
-				return first;
-			}
-		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{

@@ -73,6 +73,5 @@ namespace UnityEngine
 
 		// along the object's own axes, in world units
 		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 	}
 }

@@ -17,8 +17,6 @@ public class UIAnchor : MonoBehaviour
 public class UIGrid : MonoBehaviour
 {
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
-	public int maxPerLine = 0;
 
 	void Start()
 	{
@@ -27,17 +25,12 @@ public class UIGrid : MonoBehaviour
 
 	public void Reposition()
 	{
-		int x = 0, y = 0;
+		int x = 0;
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform t = transform.GetChild(i);
 			if (!t.gameObject.activeSelf) continue;
-			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z);
-			if (++x >= maxPerLine && maxPerLine > 0)
-			{
-				x = 0;
-				y++;
-			}
+			t.localPosition = new Vector3(cellWidth * x++, 0, t.localPosition.z);
 		}
 	}
 }
