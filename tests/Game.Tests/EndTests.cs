@@ -3,66 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Set-ups shared by EndTests and RuleTests.
-static class Play
-{
-	public static GameManager GM { get { return GameManager.Instance; } }
-	public static CharacterManager Hero { get { return CharacterManager.Instance; } }
-
-	// A monster from the pool, placed as GameManager.PickupMonster places one (type 1: elite).
-	public static MonsterManager Spawn(int index, float x, int type = 0)
-	{
-		GameObject m = GM.monsterPool.pop();
-		m.transform.localPosition = new Vector3(x, -155, -2);
-		m.transform.localEulerAngles = new Vector3(0, 0, -180);
-		m.transform.localScale = new Vector3(128, 128, 5);
-		m.rigidbody.velocity = Vector3.zero;
-		MonsterManager mon = m.GetComponent<MonsterManager>();
-		mon.SetData(GM.monsterArray[index], type);
-		mon.UpdateSpeed();
-		m.SetActive(true);
-		return mon;
-	}
-
-	// Every tutorial and tip already seen, so none pauses the run.
-	public static void NoTips()
-	{
-		GameManager g = GM;
-		g.tutorialStart = g.tutorialCharacter = g.tutorialItem = g.tutorialTipAbility = g.tutorialTipPotion = g.tutorialTipAngel = 1;
-		g.tutorialTipAir = g.tutorialTipChest = g.tutorialTipTooltip = g.tutorialTipShop = g.tutorialTipDeco = 1;
-		g.tutorialViral1 = g.tutorialViral2 = g.tutorialViral3 = g.tutorialViral4 = 1;
-	}
-
-	// The live monsters on the stage.
-	public static MonsterManager[] Monsters()
-	{
-		return Engine.Objects.Where(o => o.name == "Monster(Clone)" && o.activeInHierarchy).Select(o => o.GetComponent<MonsterManager>())
-			.Where(m => m.GetState() != MonsterManager.MonState.DEAD).ToArray();
-	}
-
-	public static void ClearMonsters()
-	{
-		foreach (MonsterManager m in Monsters()) m.DeactiveMonster();
-	}
-
-	// The floating messages now shown.
-	public static string Messages()
-	{
-		return string.Join("|", Engine.Objects.Where(o => o.name == "Message(Clone)" && o.activeInHierarchy)
-			.Select(o => o.transform.FindChild("Label").GetComponent<UILabel>().text));
-	}
-
-	public static void Field(string name, object value)
-	{
-		typeof(GameManager).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(GM, value);
-	}
-}
-
 public class EndTests : GameTest
 {
-	static GameManager GM { get { return Play.GM; } }
-	static CharacterManager Hero { get { return Play.Hero; } }
-
 	// 15: a dead hero counts a death, shows the game-over panel, loses two monster levels, saves, and an ad gives 5 gems.
 	[Fact]
 	public void DeathEndsTheRunWithGameOverPenaltyAndAd()
@@ -70,7 +12,7 @@ public class EndTests : GameTest
 		NewStoryGame();
 		Go();
 		GM.SetMonsterLevel(4);
-		Play.Spawn(29, -100); // the Red Dragon: 150 - 5 armour > 100 HP
+		Spawn(29, -100); // the Red Dragon: 150 - 5 armour > 100 HP
 		Run("wait 1.3");
 		Assert.Equal(CharacterManager.CharState.DEAD, Hero.GetState());
 		string screen = Run("show");
@@ -90,15 +32,14 @@ public class EndTests : GameTest
 	// The run to the Red Dragon at level 30: boss message and button, the boss called and slain.
 	internal static void SlayBoss()
 	{
-		Play.NoTips();
 		GM.SetMonsterLevel(30);
-		Play.Field("monsterLevelupCount", 0f); // the next level-up is due
+		Field("monsterLevelupCount", 0f); // the next level-up is due
 		Commands.Run("wait 4.5"); // no spawns or level-ups in the first 100 units of a run
 		Assert.True(GM.objBossButton.activeSelf);
-		Assert.Contains("The Red Dragon is coming!", Play.Messages());
-		Play.ClearMonsters();
+		Assert.Contains("The Red Dragon is coming!", Messages());
+		ClearMonsters();
 		Commands.Run("call GameManager.ClickCallBoss");
-		MonsterManager boss = Play.Monsters().Single();
+		MonsterManager boss = Monsters().Single();
 		Assert.Equal("Red Dragon", boss.monData.name);
 		boss.Damage(8000, false, false);
 		Commands.Run("wait 11.2");
@@ -109,6 +50,7 @@ public class EndTests : GameTest
 	[Fact]
 	public void StoryEndsWithTheRedDragon()
 	{
+		NoTips();
 		NewStoryGame();
 		GM.AddGold(50);
 		Run("call CharacterManager.ClickEndUp");
@@ -137,22 +79,22 @@ public class EndTests : GameTest
 	[Fact]
 	public void EndlessModeRunsWithElitesBreaksAndUpgradableArtifacts()
 	{
+		NoTips();
 		EncryptedPlayerPrefs.SetInt("saveKingdom", 1);
 		Run("call MainMenuManager.ClickNewGame", "call MainMenuManager.EndlessNewGame", "call MainMenuManager.SelectKnight", "wait 0.1");
 		Assert.True(GM.isEndlessMode);
 		Assert.Equal(31, GM.GetMonsterLevel());
 		Assert.True(GM.objDistance.activeSelf);
 		Go();
-		Play.NoTips();
 		Run("wait 4.5"); // no spawns in the first 100 units of a run
-		Play.Field("monsterEliteCount", 0f);
+		Field("monsterEliteCount", 0f);
 		Run("wait 0.1");
-		Assert.Contains(Play.Monsters(), m => m.monData.hp == 2 * GM.monsterArray[m.monData.id - 1000].hp);
-		Play.Spawn(30, -100); // a Fire Imp hits for 136 - 150 armour: 1
+		Assert.Contains(Monsters(), m => m.monData.hp == 2 * GM.monsterArray[m.monData.id - 1000].hp);
+		Spawn(30, -100); // a Fire Imp hits for 136 - 150 armour: 1
 		Run("wait 1.3");
 		Assert.Equal("99/100", Label("HPLabel"));
-		Play.ClearMonsters();
-		Play.Field("bonfireUpdateCount", 0.1f);
+		ClearMonsters();
+		Field("bonfireUpdateCount", 0.1f);
 		Run("wait 7");
 		Assert.True(GM.objBreaktime.activeSelf);
 		Assert.Equal(GameManager.GameState.BREAKTIME, GM.GetState());
@@ -160,7 +102,7 @@ public class EndTests : GameTest
 		Run("call GameManager.Keepon");
 		Assert.Equal(GameManager.GameState.PLAY, GM.GetState());
 		Assert.Equal(CharacterManager.CharState.RUN, Hero.GetState());
-		Play.Spawn(59, 600).Damage(69230, false, false); // a Green Dragon slain
+		Spawn(59, 600).Damage(69230, false, false); // a Green Dragon slain
 		ArtifactLevel lv = GM.artifactLevel;
 		Assert.Equal(1, lv.NecklaceManaLevel + lv.NecklaceTreasureLevel + lv.JewelProtectectionLevel + lv.SpellBookRecluseLevel + lv.SpellBookDestroyerLevel
 			+ lv.RingHealthLevel + lv.RingManaLevel + lv.FeatherGriffonLevel + lv.CandlestickLuckLevel + lv.LampMagicLevel);
@@ -185,11 +127,11 @@ public class EndTests : GameTest
 		Assert.True(Obj("ArtifactPanel").activeSelf);
 		Run("call MainMenuManager.Click_6", "call MainMenuManager.EquipArtifactOK", "tap", "wait 0.1");
 		Assert.Equal("130/130", Label("HPLabel"));
-		Play.Spawn(0, -100); // a Slime's hit: 1
+		Spawn(0, -100); // a Slime's hit: 1
 		Run("wait 1.3", "call CharacterManager.ClickHPPotion");
 		Assert.Equal("130/130", Label("HPLabel"));
 		Assert.Equal(2, GM.GetArtifactCount(20));
-		Assert.Contains("You found an artifact!", Play.Messages());
+		Assert.Contains("You found an artifact!", Messages());
 		Run("wait 3.4");
 		Assert.True(GM.objArtifact.activeSelf);
 		NoErrors();
@@ -250,7 +192,7 @@ public class EndTests : GameTest
 		Assert.Equal(GameManager.GameState.PLAY, GM.GetState());
 		Assert.Equal(1, Time.timeScale);
 
-		Play.Field("weatherState", 2); // snow
+		Field("weatherState", 2); // snow
 		Vector3 potion = Obj("HPPotionButton").transform.localPosition, skill = Obj("WSkillButton").transform.localPosition;
 		Run("call GameManager.OpenOption", "call OptionManager.OffWeather");
 		Assert.False(Obj("Snowfall").activeSelf);
@@ -258,7 +200,7 @@ public class EndTests : GameTest
 		Assert.True(Obj("Snowfall").activeSelf);
 		Assert.Equal(skill, Obj("HPPotionButton").transform.localPosition);
 		Assert.Equal(potion, Obj("WSkillButton").transform.localPosition);
-		Play.Spawn(0, -100);
+		Spawn(0, -100);
 		Assert.Contains("vibrate", Run("wait 1.3"));
 
 		Run("call GameManager.GotoMainMenu");
@@ -270,13 +212,13 @@ public class EndTests : GameTest
 	[Fact]
 	public void ScoreIsAutosavedAndContinueResumes()
 	{
+		NoTips();
 		NewStoryGame();
 		Go();
-		Play.NoTips();
-		Play.Field("monsterLevelupCount", 0f); // a level-up is due
-		Play.Spawn(0, -100);
+		Field("monsterLevelupCount", 0f); // a level-up is due
+		Spawn(0, -100);
 		Run("wait 4.5");
-		Play.Monsters().First(m => m.transform.localPosition.x < 0).Damage(100, false, false);
+		Monsters().First(m => m.transform.localPosition.x < 0).Damage(100, false, false);
 		Run("wait 3");
 		int score = GM.GetCurScore();
 		Assert.True(score >= SCORE.Monster);
@@ -309,11 +251,11 @@ public class EndTests : GameTest
 	{
 		GameCenterManager.achievements.Clear();
 		GameCenterManager.scores.Clear();
+		NoTips();
 		NewStoryGame();
 		Go();
-		Play.NoTips();
-		for (int i = 0; i < 5; i++) Play.Spawn(0, 200 + 10 * i);
-		foreach (MonsterManager m in Play.Monsters().Where(m => m.transform.localPosition.x >= 200)) m.Damage(30, false, false);
+		for (int i = 0; i < 5; i++) Spawn(0, 200 + 10 * i);
+		foreach (MonsterManager m in Monsters().Where(m => m.transform.localPosition.x >= 200)) m.Damage(30, false, false);
 		Assert.Equal(100f, GameCenterManager.achievements["artifact19_free"]);
 		Run("wait 2.1", "call GameManager.GotoMainMenu", "call MainMenuManager.ClickRanking");
 		Assert.Equal(5 * SCORE.Monster, GameCenterManager.scores["story_highscore_free"]);
@@ -324,11 +266,11 @@ public class EndTests : GameTest
 	[Fact]
 	public void GameSpeedChangesAndThreeTimesIsLocked()
 	{
+		NoTips();
 		NewStoryGame();
 		Go();
-		Play.NoTips();
 		LandManager land = Obj("LandManager").GetComponent<LandManager>();
-		MonsterManager mon = Play.Spawn(0, 600);
+		MonsterManager mon = Spawn(0, 600);
 		float x = mon.transform.localPosition.x;
 		Run("wait 0.2");
 		float dx1 = x - mon.transform.localPosition.x;
@@ -339,7 +281,7 @@ public class EndTests : GameTest
 		Assert.Equal(2 * dx1, x - mon.transform.localPosition.x, 1);
 		Run("call LandManager.Speed3x");
 		Assert.Equal(2 * land.baseSpeed, land.GetSpeed());
-		Assert.Contains("Locked", Play.Messages());
+		Assert.Contains("Locked", Messages());
 		Run("call LandManager.Speed1x");
 		Assert.Equal(land.baseSpeed, land.GetSpeed());
 		NoErrors();

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
-using static RunTests;
 
 public class MenuTests : GameTest
 {
@@ -134,27 +133,6 @@ public class MenuTests : GameTest
 		Assert.True(GameManager.Instance.isEndlessMode);
 		Assert.Equal(new[] { 3, 1, 2 }, new[] { 1, 2, 3 }.Select(i => EncryptedPlayerPrefs.GetInt("charArtifact" + i)));
 		Assert.Equal("2", Obj("Artifact").transform.Find("3").GetComponent<UITexture>().mainTexture.name);
-		NoErrors();
-	}
-
-	[Fact]
-	public void Continue_ResumesGoldScoreLevelAndHero()
-	{
-		NoTips();
-		NewStoryGame();
-		GameManager.Instance.AddGold(1000);
-		Run(Enumerable.Repeat("call CharacterManager.ClickStrUp", 4).ToArray());
-		Go();
-		Run("call LandManager.Speed2x", "wait 90");
-		GameManager gm = GameManager.Instance;
-		object[] saved = { gm.GetHaveGold(), gm.GetCurScore(), gm.GetMonsterLevel(), Label("HPLabel"), 4 };
-		Assert.True(gm.GetMonsterLevel() > 1 && gm.GetCurScore() > 0 && gm.GetHaveGold() > 480, string.Join(" ", saved));
-		Run("call GameManager.GotoMainMenu", "wait 0.1");
-		Shown("Continue");
-		Menu("ClickContinue");
-		Run("wait 0.1");
-		gm = GameManager.Instance;
-		Assert.Equal(saved, new object[] { gm.GetHaveGold(), gm.GetCurScore(), gm.GetMonsterLevel(), Label("HPLabel"), CharacterManager.Instance.GetStr() });
 		NoErrors();
 	}
 

@@ -1,13 +1,10 @@
-// The rules the jobs rest on: damage and defence, shop prices and refusals, potions, chests, artifacts, game-over penalties, endings, cheat checks, the 3x lock.
+// The rules the jobs rest on: damage and defence, shop prices and refusals, artifacts, game-over penalties, endings, cheat checks, the 3x lock.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class RuleTests : GameTest
 {
-	static GameManager GM { get { return Play.GM; } }
-	static CharacterManager Hero { get { return Play.Hero; } }
-
 	static string[] Damages()
 	{
 		return Engine.Objects.Where(o => o.name == "Damage(Clone)" && o.activeInHierarchy).Select(o => o.GetComponent<UILabel>().text).ToArray();
@@ -17,17 +14,17 @@ public class RuleTests : GameTest
 	[Fact]
 	public void HeroBlowsFollowWeaponDefenceAndCriticals()
 	{
+		NoTips();
 		NewStoryGame();
 		Go();
-		Play.NoTips();
-		Play.Spawn(0, -100); // Slime, defence 0
+		Spawn(0, -100); // Slime, defence 0
 		Run("wait 0.02");
 		int dmg = int.Parse(Damages().Single());
 		Assert.InRange(dmg, 3, 6);
-		Play.ClearMonsters();
+		ClearMonsters();
 		Run("wait 0.02");
 		Hero.weaponOption2 = 100; // critical option
-		Play.Spawn(29, -100); // Red Dragon, defence 20
+		Spawn(29, -100); // Red Dragon, defence 20
 		Run("wait 0.02");
 		Assert.Contains("CRITICAL\n2", Damages());
 		NoErrors();
@@ -38,13 +35,13 @@ public class RuleTests : GameTest
 	public void MonsterBlowsLoseArmourAndAbsorption()
 	{
 		NewStoryGame();
-		Play.ClearMonsters();
-		Play.Spawn(7, -100); // Wolf, attack 13
+		ClearMonsters();
+		Spawn(7, -100); // Wolf, attack 13
 		Run("wait 1.3");
 		Assert.Equal("92/100", Label("HPLabel"));
-		Play.ClearMonsters();
+		ClearMonsters();
 		Hero.helmetOption2 = 50;
-		Play.Spawn(7, -100, 1); // elite Wolf: 19
+		Spawn(7, -100, 1); // elite Wolf: 19
 		Run("wait 1.3");
 		Assert.Equal("85/100", Label("HPLabel")); // (19 - 5) * 50%
 		NoErrors();
@@ -61,7 +58,7 @@ public class RuleTests : GameTest
 		Assert.Equal(0, GM.GetHaveGold());
 		Run("call CharacterManager.ClickStrUp");
 		Assert.Equal(1, Hero.GetStr());
-		Assert.Contains("Not enough gold!", Play.Messages());
+		Assert.Contains("Not enough gold!", Messages());
 
 		GM.AddGold(300);
 		Run("call ShopManager.ClickItemTab", "call ItemTabManager.ClickUp");
@@ -76,64 +73,7 @@ public class RuleTests : GameTest
 		Run("wait 1.1", "call ItemTabManager.ClickUp");
 		Assert.Equal(2110, Hero.GetWeaponID());
 		Assert.Equal(100000, GM.GetHaveGold());
-		Assert.Contains("No more upgrades for this item", Play.Messages());
-		NoErrors();
-	}
-
-	// HP potion heals 50% of max, mana potion 50%; with none left, one costs 2 gems (refused without); the shop sells at count x3 gems.
-	[Fact]
-	public void PotionsHealAndAreBoughtWithGems()
-	{
-		NewStoryGame();
-		Play.ClearMonsters();
-		Play.Spawn(21, -100); // Ogre: 61 - 5
-		Run("wait 1.3", "call SkillManager.ClickSkill", "call SkillManager.ClickSkill");
-		Play.ClearMonsters();
-		Assert.Equal("44/100", Label("HPLabel"));
-		Run("call CharacterManager.ClickHPPotion", "call CharacterManager.ClickManaPotion");
-		Assert.Equal("94/100", Label("HPLabel"));
-		Assert.Equal("35/50", Label("MPLabel"));
-		Assert.Equal(0, Hero.GetHPPotion());
-
-		Run("call CharacterManager.ClickHPPotion");
-		Assert.True(GM.objBuyPotion.activeSelf);
-		Run("call GameManager.AcceptBuyPotion");
-		Assert.Contains("Not enough gems!", Play.Messages());
-		Hero.AddGem(2);
-		Run("call CharacterManager.ClickHPPotion", "call GameManager.AcceptBuyPotion", "wait 3");
-		Assert.Equal(0, Hero.GetGem());
-		Assert.Equal(1, Hero.GetHPPotion());
-
-		Hero.AddGem(2);
-		Run("call GameManager.OpenShop", "call ShopManager.ClickPotionTab", "call CharacterManager.ClickBuyHPPotion");
-		Assert.Equal(1, Hero.GetHPPotion());
-		Hero.AddGem(1);
-		Run("call CharacterManager.ClickBuyHPPotion");
-		Assert.Equal(2, Hero.GetHPPotion());
-		Assert.Equal(0, Hero.GetGem());
-		NoErrors();
-	}
-
-	// A chest without a key says so; with one it opens, uses the key and drops 1.5-3x the level's coins.
-	[Fact]
-	public void ChestOpensOnlyWithAKey()
-	{
-		NewStoryGame();
-		GameObject chest = GM.treasurePool.pop(); // placed as GameManager.PickupDeco places one
-		chest.transform.localPosition = new Vector3(300, -155, 0);
-		chest.renderer.material.mainTexture = GM.GetTreasureTexure(0);
-		TreasureManager treasure = chest.GetComponent<TreasureManager>();
-		treasure.UpdateSpeed();
-		treasure.SetIsOpend(false);
-		chest.SetActive(true);
-		Run("press Treasure(Clone)");
-		Assert.False(treasure.IsOpend());
-		Assert.Contains("You need a key!", Play.Messages());
-		Hero.AddKey(1);
-		Run("press Treasure(Clone)", "wait 3");
-		Assert.True(treasure.IsOpend());
-		Assert.Equal("0", Label("KeyLabel"));
-		Assert.InRange(GM.GetHaveGold(), 8, 16); // Slime's 5 x 1.5 + 1 = 8, up to 16
+		Assert.Contains("No more upgrades for this item", Messages());
 		NoErrors();
 	}
 
@@ -145,17 +85,17 @@ public class RuleTests : GameTest
 		EncryptedPlayerPrefs.SetInt("charArtifact1", 5);
 		EncryptedPlayerPrefs.SetInt("charArtifact2", 2);
 		EncryptedPlayerPrefs.SetInt("charArtifact3", 7);
+		NoTips();
 		Engine.LoadScene("MainScene");
 		Engine.Step();
-		Play.NoTips();
-		Play.ClearMonsters();
-		Play.Spawn(21, -100); // Ogre: (61 - 5) x 70% = 39, twice
+		ClearMonsters();
+		Spawn(21, -100); // Ogre: (61 - 5) x 70% = 39, twice
 		Run("wait 2.5");
 		Assert.Equal("22/100", Label("HPLabel"));
-		Play.ClearMonsters();
+		ClearMonsters();
 		Run("call CharacterManager.ClickHPPotion");
 		Assert.Equal("100/100", Label("HPLabel"));
-		Play.Spawn(0, 300).Damage(30, false, false); // Slime drops 5 x 1.3
+		Spawn(0, 300).Damage(30, false, false); // Slime drops 5 x 1.3
 		Run("wait 3");
 		Assert.Equal(6, GM.GetHaveGold());
 		NoErrors();
@@ -174,13 +114,13 @@ public class RuleTests : GameTest
 			"call MainMenuManager.Click_13", "call MainMenuManager.EquipArtifactOK", "wait 0.1");
 		Go(); // the viral prompts closed, time runs
 		Assert.Equal(21, GM.artifactAbility.chanceProtect);
-		Play.Spawn(59, 600).Damage(69230, false, false); // Green Dragon
+		Spawn(59, 600).Damage(69230, false, false); // Green Dragon
 		Assert.Equal(10, GM.artifactLevel.JewelProtectectionLevel);
 		Assert.Equal(23, GM.artifactAbility.chanceProtect);
-		Play.Spawn(60, 600).Damage(71300, false, false); // Blue Dragon: nothing left to raise
+		Spawn(60, 600).Damage(71300, false, false); // Blue Dragon: nothing left to raise
 		GM.UpgradeArtifact(13);
 		Run("wait 6");
-		Assert.Contains("This artifact is at its highest level", Play.Messages());
+		Assert.Contains("This artifact is at its highest level", Messages());
 		Assert.All(levels, level => Assert.Equal(10, EncryptedPlayerPrefs.GetInt(level)));
 		Assert.Equal(10, GM.artifactLevel.JewelProtectectionLevel);
 		Assert.Equal(23, GM.artifactAbility.chanceProtect);
@@ -195,7 +135,7 @@ public class RuleTests : GameTest
 		Go();
 		Hero.AddHPPotion(2);
 		GM.SetMonsterLevel(2);
-		Play.Spawn(29, -100);
+		Spawn(29, -100);
 		Run("wait 1.3");
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("monLv"));
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("hpPotion"));
@@ -206,7 +146,7 @@ public class RuleTests : GameTest
 			"call MainMenuManager.ClickNewGame", "call MainMenuManager.ActiveSelectMode", "call MainMenuManager.EndlessNewGame", "call MainMenuManager.SelectKnight", "wait 0.1");
 		Go();
 		GM.SetMonsterLevel(32);
-		Play.Spawn(62, -100); // Gold Dragon: 755 - 150
+		Spawn(62, -100); // Gold Dragon: 755 - 150
 		Run("wait 1.3");
 		Assert.Equal(CharacterManager.CharState.DEAD, Hero.GetState());
 		Assert.Equal(31, EncryptedPlayerPrefs.GetInt("monLv"));
@@ -220,6 +160,7 @@ public class RuleTests : GameTest
 	{
 		GameCenterManager.achievements.Clear();
 		EncryptedPlayerPrefs.SetString("artifact", "11111111110000000000");
+		NoTips();
 		NewStoryGame();
 		Go();
 		EndTests.SlayBoss();
@@ -249,7 +190,7 @@ public class RuleTests : GameTest
 		Assert.False(Engine.QuitRequested);
 		Run("wait 0.2");
 		Assert.True(Engine.QuitRequested);
-		Assert.Contains("You are cheater!! gold", Play.Messages());
+		Assert.Contains("You are cheater!! gold", Messages());
 		NoErrors();
 	}
 
@@ -262,7 +203,7 @@ public class RuleTests : GameTest
 		Run("call LandManager.Speed3x");
 		LandManager land = Obj("LandManager").GetComponent<LandManager>();
 		Assert.Equal(3 * land.baseSpeed, land.GetSpeed());
-		Assert.DoesNotContain("Locked", Play.Messages());
+		Assert.DoesNotContain("Locked", Messages());
 		NoErrors();
 	}
 }

@@ -5,50 +5,7 @@ using Xunit;
 
 public class RunTests : GameTest
 {
-	static GameManager Gm { get { return GameManager.Instance; } }
-	static CharacterManager Hero { get { return CharacterManager.Instance; } }
-	static bool Active(string name) { return Engine.Objects.Any(o => o.name == name && o.activeInHierarchy); }
-	internal static void Shown(params string[] names) { foreach (string n in names) Assert.True(Active(n), n + " hidden"); }
-	internal static void Hidden(params string[] names) { foreach (string n in names) Assert.False(Active(n), n + " shown"); }
-	static string Message() { return string.Join("|", Engine.Objects.Where(o => o.name == "Message(Clone)" && o.activeSelf).Select(o => o.transform.Find("Label").GetComponent<UILabel>().text)); }
-
-	// Tutorials and tips already seen (the start tutorial aside), so no dialog pauses the run.
-	internal static void NoTips()
-	{
-		foreach (var f in typeof(GameManager).GetFields().Where(f => f.Name.StartsWith("tutorial") && f.Name != "tutorialStart"))
-			EncryptedPlayerPrefs.SetInt(f.Name, 1);
-	}
-
 	void Start(string hero = "SelectKnight") { NoTips(); NewStoryGame(hero); Go(); }
-
-	// A level-1 monster placed on the ground as GameManager.PickupMonster places one.
-	static MonsterManager Monster(float x, int hp = 0, int atk = 5)
-	{
-		GameObject go = Gm.monsterPool.pop();
-		go.transform.localPosition = new Vector3(x, -155, -2);
-		go.transform.localEulerAngles = new Vector3(0, 0, -180);
-		go.transform.localScale = new Vector3(128, 128, 5);
-		MonsterProperty data = Gm.monsterArray[0];
-		if (hp > 0) { data.hp = hp; data.atk = atk; }
-		MonsterManager m = go.GetComponent<MonsterManager>();
-		m.SetData(data, 0);
-		m.UpdateSpeed();
-		go.SetActive(true);
-		m.UpdateHpBar();
-		return m;
-	}
-
-	// A chest or decoration placed as GameManager.PickupDeco places one.
-	static GameObject Place(ObjectPool<GameObject> pool, float x)
-	{
-		GameObject go = pool.pop();
-		go.transform.localPosition = new Vector3(x, -155, 0);
-		TreasureManager chest = go.GetComponent<TreasureManager>();
-		if (chest != null) { chest.UpdateSpeed(); chest.SetIsOpend(false); go.renderer.material.mainTexture = Gm.GetTreasureTexure(0); }
-		else { go.GetComponent<DecoManager>().UpdateSpeed(); go.GetComponent<DecoManager>().DisableEnter(); }
-		go.SetActive(true);
-		return go;
-	}
 
 	static float Bar(MonsterManager m) { return m.transform.Find("HpBar").localScale.x; }
 	static string Caption(string button) { return Obj(button).transform.Find("Label").GetComponent<UILabel>().text; }
@@ -73,7 +30,7 @@ public class RunTests : GameTest
 		{
 			Run("wait 1");
 			monster |= Active("Monster(Clone)");
-			Assert.All(Gm.stagePool.GetComponentsInChildren<MonsterManager>(), m => Assert.InRange(m.lv, 1, Gm.GetMonsterLevel()));
+			Assert.All(GM.stagePool.GetComponentsInChildren<MonsterManager>(), m => Assert.InRange(m.lv, 1, GM.GetMonsterLevel()));
 			deco |= Active("Deco(Clone)");
 		}
 		Assert.True(monster && deco, monster + " " + deco);
@@ -116,7 +73,7 @@ public class RunTests : GameTest
 		string metres = Label("DistanceLabel");
 		Assert.InRange(int.Parse(metres.TrimEnd('m')), 5, 20);
 		Run("call GameManager.GotoMainMenu", "call MainMenuManager.ClickContinue", "wait 0.1");
-		Assert.True(Gm.isEndlessMode);
+		Assert.True(GM.isEndlessMode);
 		Assert.Equal(metres, Label("DistanceLabel"));
 		NoErrors();
 	}
@@ -126,10 +83,10 @@ public class RunTests : GameTest
 	{
 		Start();
 		Vector3 at = new Vector3(100, -155, 0);
-		Gm.PickupKey(at);
-		Gm.PickupGem(at);
-		Gm.PickupPotion(at);
-		Gm.PickupManaPotion(at);
+		GM.PickupKey(at);
+		GM.PickupGem(at);
+		GM.PickupPotion(at);
+		GM.PickupManaPotion(at);
 		Run("wait 3");
 		Assert.Equal(new[] { "1", "1", "2", "2" }, new[] { Label("KeyLabel"), Label("GemLabel"), Caption("HPPotionButton"), Caption("ManaPotionButton") });
 		NoErrors();
@@ -139,18 +96,18 @@ public class RunTests : GameTest
 	public void Fight_HeroStopsTradesBlowsAndAKillPaysScoreAndGold()
 	{
 		Start();
-		MonsterManager m = Monster(-60);
+		MonsterManager m = Spawn(0, -60);
 		Run("wait 0.5");
 		Assert.Equal(CharacterManager.CharState.ATTACK, Hero.GetState());
-		Assert.False(Gm.IsScroll());
+		Assert.False(GM.IsScroll());
 		Assert.True(Bar(m) < 1);
 		Assert.Contains("Damage(Clone): ", Run("show"));
 		for (int i = 0; i < 150 && m.GetState() != MonsterManager.MonState.DEAD; i++) Run("wait 0.1");
 		Assert.NotEqual("100/100", Label("HPLabel"));
-		Assert.Equal(SCORE.Monster, Gm.GetCurScore());
+		Assert.Equal(SCORE.Monster, GM.GetCurScore());
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("killTotal"));
 		Run("wait 2");
-		Assert.Equal(Gm.monsterArray[0].drop_money, Gm.GetHaveGold());
+		Assert.Equal(GM.monsterArray[0].drop_money, GM.GetHaveGold());
 		Assert.Equal("5 G", Label("GoldLabel"));
 		NoErrors();
 	}
@@ -160,10 +117,10 @@ public class RunTests : GameTest
 	{
 		Start();
 		Run("wait 1");
-		Monster(200, 5);
-		Monster(250, 5);
+		Spawn(0, 200, 0, 5);
+		Spawn(0, 250, 0, 5);
 		Run("call SkillManager.ClickSkill");
-		Assert.Equal(2 * SCORE.Monster, Gm.GetCurScore());
+		Assert.Equal(2 * SCORE.Monster, GM.GetCurScore());
 		Assert.Equal(2, EncryptedPlayerPrefs.GetInt("maxKill"));
 		NoErrors();
 	}
@@ -172,12 +129,12 @@ public class RunTests : GameTest
 	public void MonsterLevel_RisesWithDistanceRunAndIsSaved()
 	{
 		Start();
-		Gm.AddGold(1000);
+		GM.AddGold(1000);
 		Run(Enumerable.Repeat("call CharacterManager.ClickStrUp", 4).ToArray());
 		Run("call LandManager.Speed2x", "wait 30");
-		Assert.Equal(1, Gm.GetMonsterLevel());
-		for (int i = 0; i < 120 && Gm.GetMonsterLevel() == 1; i++) Run("wait 1");
-		Assert.Equal(2, Gm.GetMonsterLevel());
+		Assert.Equal(1, GM.GetMonsterLevel());
+		for (int i = 0; i < 120 && GM.GetMonsterLevel() == 1; i++) Run("wait 1");
+		Assert.Equal(2, GM.GetMonsterLevel());
 		Assert.Equal(2, EncryptedPlayerPrefs.GetInt("monLv"));
 		NoErrors();
 	}
@@ -188,7 +145,7 @@ public class RunTests : GameTest
 		Start();
 		Run("call SkillManager.ClickSkill");
 		Assert.Equal("50/50", Label("MPLabel")); // nothing in front: no cost
-		MonsterManager m = Monster(300);
+		MonsterManager m = Spawn(0, 300);
 		Run("call SkillManager.ClickSkill");
 		Assert.Equal("30/50", Label("MPLabel"));
 		Assert.Equal(20f / 30, Bar(m), 3);
@@ -197,7 +154,7 @@ public class RunTests : GameTest
 		Assert.Equal(5f / 30, Bar(m), 3);
 		Run("call SkillManager.ClickSkill");
 		Assert.Equal(5f / 30, Bar(m), 3);
-		Assert.Contains("Not enough mana!", Message());
+		Assert.Contains("Not enough mana!", Messages());
 		NoErrors();
 	}
 
@@ -205,8 +162,8 @@ public class RunTests : GameTest
 	public void Skills_TheAirJuggleStrikesEachLiftedMonsterAgain()
 	{
 		Start();
-		MonsterManager m = Monster(300);
-		Gm.artifactAbility.chanceAirSkill = 100;
+		MonsterManager m = Spawn(0, 300);
+		GM.artifactAbility.chanceAirSkill = 100;
 		Run("call SkillManager.ClickSkill");
 		Assert.Equal(10f / 30, Bar(m), 3);
 		NoErrors();
@@ -216,7 +173,7 @@ public class RunTests : GameTest
 	public void Fireball_TheSorcerersFliesAndHitsTheFirstMonster()
 	{
 		Start("SelectSorcerer");
-		MonsterManager m = Monster(300);
+		MonsterManager m = Spawn(0, 300);
 		Run("call GameManager.PickupFireball");
 		Shown("Fireball(Clone)");
 		Run("wait 2");
@@ -229,7 +186,7 @@ public class RunTests : GameTest
 	public void Potions_HealAndWhenNoneLeftOneIsBoughtForTwoGemsIfHeHasThem()
 	{
 		Start();
-		MonsterManager m = Monster(-60, 1000, 40);
+		MonsterManager m = Spawn(0, -60, 0, 1000, 40);
 		Run("wait 3");
 		int hp = int.Parse(Label("HPLabel").Split('/')[0]);
 		Assert.True(hp <= 50, Label("HPLabel"));
@@ -237,7 +194,7 @@ public class RunTests : GameTest
 		Assert.Equal(hp + 50 + "/100", Label("HPLabel"));
 		Assert.Equal("0", Caption("HPPotionButton"));
 		m.DeactiveMonster();
-		Monster(300);
+		Spawn(0, 300);
 		Run("call SkillManager.ClickSkill", "call CharacterManager.ClickManaPotion");
 		Assert.Equal("50/50", Label("MPLabel"));
 		Assert.Equal("0", Caption("ManaPotionButton"));
@@ -245,10 +202,10 @@ public class RunTests : GameTest
 		Shown("BuyPotion");
 		Assert.Equal(0, Time.timeScale);
 		Run("call GameManager.AcceptBuyPotion"); // no gems
-		Assert.Contains("Not enough gems!", Message());
+		Assert.Contains("Not enough gems!", Messages());
 		Run("wait 3");
 		Assert.Equal("0", Caption("HPPotionButton"));
-		Assert.Equal(GameManager.GameState.PLAY, Gm.GetState());
+		Assert.Equal(GameManager.GameState.PLAY, GM.GetState());
 		Hero.AddGem(2);
 		Run("call CharacterManager.ClickHPPotion", "call GameManager.AcceptBuyPotion", "wait 3");
 		Hidden("BuyPotion");
@@ -261,29 +218,18 @@ public class RunTests : GameTest
 	public void Chest_WithoutAKeySaysNoKey_WithOneOpensForCoinsAndUsesIt()
 	{
 		Start();
-		GameObject chest = Place(Gm.treasurePool, 300);
+		GameObject chest = Place(GM.treasurePool, 300);
 		Run("press Treasure(Clone)");
-		Assert.Equal("You need a key!", Message());
+		Assert.Equal("You need a key!", Messages());
 		Assert.False(chest.GetComponent<TreasureManager>().IsOpend());
 		Hero.AddKey(1);
 		Run("press Treasure(Clone)");
-		Assert.Same(Gm.GetTreasureTexure(1), chest.renderer.material.mainTexture);
+		Assert.Same(GM.GetTreasureTexure(1), chest.renderer.material.mainTexture);
 		Assert.Equal("0", Label("KeyLabel"));
 		Shown("UsedKey(Clone)");
 		Run("wait 3");
-		int e = (int)(Gm.monsterArray[0].drop_money * 1.5f) + 1;
-		Assert.InRange(Gm.GetHaveGold(), e, 2 * e);
-		NoErrors();
-	}
-
-	[Fact]
-	public void Decoration_RunIntoBreaksForScore()
-	{
-		Start();
-		GameObject deco = Place(Gm.decoPool, 100);
-		Run("wait 2");
-		Assert.False(deco.activeSelf);
-		Assert.Equal(SCORE.Deco, Gm.GetCurScore());
+		int e = (int)(GM.monsterArray[0].drop_money * 1.5f) + 1;
+		Assert.InRange(GM.GetHaveGold(), e, 2 * e);
 		NoErrors();
 	}
 
@@ -292,13 +238,14 @@ public class RunTests : GameTest
 	{
 		System.Func<int> breakTen = () =>
 		{
-			for (int i = 0; i < 10; i++) Place(Gm.decoPool, -100 + 15 * i);
+			for (int i = 0; i < 10; i++) Place(GM.decoPool, -100 + 15 * i);
 			Run("wait 5");
 			return EncryptedPlayerPrefs.GetString("artifact", "").Count(c => c == '1');
 		};
 		Start();
 		Assert.Equal(0, breakTen());
-		Assert.Equal(10, Gm.countDestoryDeco);
+		Assert.Equal(10, GM.countDestoryDeco);
+		Assert.True(GM.GetCurScore() >= 10 * SCORE.Deco); // each broken for score
 		Hidden("ArtifactPopup");
 		EncryptedPlayerPrefs.SetString("artifact", "00001000000000000000");
 		Run("call GameManager.Retry", "wait 0.1");
@@ -317,46 +264,24 @@ public class RunTests : GameTest
 	{
 		NoTips();
 		NewStoryGame();
-		Gm.AddGold(800);
+		GM.AddGold(800);
 		Hero.AddGem(3);
 		Run("call GameManager.OpenShop");
 		Shown("Shop");
-		Assert.Equal(GameManager.GameState.SHOP, Gm.GetState());
+		Assert.Equal(GameManager.GameState.SHOP, GM.GetState());
 		Run("call CharacterManager.ClickStrUp", "call CharacterManager.ClickDexUp", "call CharacterManager.ClickIntUp", "call CharacterManager.ClickEndUp");
 		Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { Hero.GetStr(), Hero.GetDex(), Hero.GetInt(), Hero.GetEnd() });
-		Assert.Equal(800 - 50 - 60 - 60 - 50, Gm.GetHaveGold());
+		Assert.Equal(800 - 50 - 60 - 60 - 50, GM.GetHaveGold());
 		Assert.EndsWith("/145", Label("HPLabel"));
 		Run("call ShopManager.ClickItemTab", "call ItemTabManager.SelectArmor", "call ItemTabManager.ClickUp");
 		Assert.Equal(2202, Hero.GetArmorID());
 		Run("call ItemTabManager.AddOption");
-		Assert.Equal(580 - 100 - 200, Gm.GetHaveGold());
+		Assert.Equal(580 - 100 - 200, GM.GetHaveGold());
 		Assert.True(Hero.armorOption1 + Hero.armorOption2 > 0);
 		Run("call ShopManager.ClickPotionTab", "call CharacterManager.ClickBuyHPPotion");
 		Assert.Equal(new[] { 2, 0 }, new[] { Hero.GetHPPotion(), Hero.GetGem() });
 		Run("call GameManager.CloseShop");
 		Hidden("Shop");
-		NoErrors();
-	}
-
-	[Fact]
-	public void Shop_RefusesWithoutGoldGemsOrANextItem()
-	{
-		NoTips();
-		NewStoryGame();
-		Run("call GameManager.OpenShop", "call CharacterManager.ClickStrUp");
-		Assert.Equal(0, Hero.GetStr());
-		Assert.Contains("Not enough gold!", Message());
-		Gm.AddGold(30000);
-		Run("call ShopManager.ClickItemTab");
-		Run(Enumerable.Repeat("call ItemTabManager.ClickUp", 9).ToArray());
-		Assert.Equal(2110, Hero.GetWeaponID()); // the last Story sword
-		long gold = Gm.GetHaveGold();
-		Run("call ItemTabManager.ClickUp");
-		Assert.Equal(new long[] { 2110, gold }, new[] { Hero.GetWeaponID(), Gm.GetHaveGold() });
-		Assert.Contains("No more upgrades for this item", Message());
-		Run("call ShopManager.ClickPotionTab", "call CharacterManager.ClickBuyManaPotion");
-		Assert.Equal(1, Hero.GetManaPotion());
-		Assert.Contains("Not enough gems!", Message());
 		NoErrors();
 	}
 
@@ -367,7 +292,7 @@ public class RunTests : GameTest
 		EncryptedPlayerPrefs.SetInt("tutorialStart", 1); // not the first game: no start tutorial
 		NewStoryGame();
 		Run("call GameManager.OpenShop", "call GameManager.CloseShop", "call CharacterManager.OnPressGo");
-		MonsterManager m = Monster(-60);
+		MonsterManager m = Spawn(0, -60);
 		Run("wait 3");
 		Assert.True(Bar(m) < 1, "the hero never struck");
 		Assert.NotEqual("100/100", Label("HPLabel"));
