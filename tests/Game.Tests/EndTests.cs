@@ -212,9 +212,7 @@ public class EndTests : GameTest
 	[Fact]
 	public void ScoreIsAutosavedAndContinueResumes()
 	{
-		NoTips();
-		NewStoryGame();
-		Go();
+		Start();
 		Field("monsterLevelupCount", 0f); // a level-up is due
 		Spawn(0, -100);
 		Run("wait 4.5");
@@ -251,9 +249,7 @@ public class EndTests : GameTest
 	{
 		GameCenterManager.achievements.Clear();
 		GameCenterManager.scores.Clear();
-		NoTips();
-		NewStoryGame();
-		Go();
+		Start();
 		for (int i = 0; i < 5; i++) Spawn(0, 200 + 10 * i);
 		foreach (MonsterManager m in Monsters().Where(m => m.transform.localPosition.x >= 200)) m.Damage(30, false, false);
 		Assert.Equal(100f, GameCenterManager.achievements["artifact19_free"]);
@@ -266,9 +262,7 @@ public class EndTests : GameTest
 	[Fact]
 	public void GameSpeedChangesAndThreeTimesIsLocked()
 	{
-		NoTips();
-		NewStoryGame();
-		Go();
+		Start();
 		LandManager land = Obj("LandManager").GetComponent<LandManager>();
 		MonsterManager mon = Spawn(0, 600);
 		float x = mon.transform.localPosition.x;

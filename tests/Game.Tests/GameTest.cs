@@ -48,6 +48,14 @@ public abstract class GameTest : IDisposable
 		Run("call CharacterManager.OnPressGo", "call GameManager.DeactiveTutorialStart");
 	}
 
+	// A new Story game with no tips, and Go.
+	protected void Start(string hero = "SelectKnight")
+	{
+		NoTips();
+		NewStoryGame(hero);
+		Go();
+	}
+
 	protected static GameObject Obj(string name)
 	{
 		return Engine.Objects.First(o => o.name == name);

@@ -14,9 +14,7 @@ public class RuleTests : GameTest
 	[Fact]
 	public void HeroBlowsFollowWeaponDefenceAndCriticals()
 	{
-		NoTips();
-		NewStoryGame();
-		Go();
+		Start();
 		Spawn(0, -100); // Slime, defence 0
 		Run("wait 0.02");
 		int dmg = int.Parse(Damages().Single());
@@ -160,9 +158,7 @@ public class RuleTests : GameTest
 	{
 		GameCenterManager.achievements.Clear();
 		EncryptedPlayerPrefs.SetString("artifact", "11111111110000000000");
-		NoTips();
-		NewStoryGame();
-		Go();
+		Start();
 		EndTests.SlayBoss();
 		Assert.True(GM.objPrincess.activeSelf);
 		Run("wait 5");

@@ -5,8 +5,6 @@ using Xunit;
 
 public class RunTests : GameTest
 {
-	void Start(string hero = "SelectKnight") { NoTips(); NewStoryGame(hero); Go(); }
-
 	static float Bar(MonsterManager m) { return m.transform.Find("HpBar").localScale.x; }
 	static string Caption(string button) { return Obj(button).transform.Find("Label").GetComponent<UILabel>().text; }
 
