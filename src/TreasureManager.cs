@@ -36,8 +36,9 @@ public class TreasureManager : MonoBehaviour
 		if( GameManager.Instance.IsScroll() ) 
 		{	
 			myTransform.Translate( Vector3.right * speed * Time.deltaTime );
-			if( myTransform.localPosition.x < -700 )
+			if( myTransform.localPosition.x < -700 && GetState() == TreasureState.MOVE )
 			{
+				SetState( TreasureState.READY );
                 if (GameManager.Instance.IsGoldStone())
                 {
                     AchievementsManager.Instance.AddPassTreasure();

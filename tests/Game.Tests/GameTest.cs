@@ -110,7 +110,7 @@ public abstract class GameTest : IDisposable
 		GameObject go = pool.pop();
 		go.transform.localPosition = new Vector3(x, -155, 0);
 		TreasureManager chest = go.GetComponent<TreasureManager>();
-		if (chest != null) { chest.UpdateSpeed(); chest.SetIsOpend(false); go.renderer.material.mainTexture = GM.GetTreasureTexure(0); }
+		if (chest != null) { chest.UpdateSpeed(); chest.SetIsOpend(false); chest.SetState(TreasureManager.TreasureState.MOVE); go.renderer.material.mainTexture = GM.GetTreasureTexure(0); }
 		else { go.GetComponent<DecoManager>().UpdateSpeed(); go.GetComponent<DecoManager>().DisableEnter(); }
 		go.SetActive(true);
 		return go;

@@ -216,6 +216,10 @@ public class RunTests : GameTest
 	public void Chest_WithoutAKeySaysNoKey_WithOneOpensForCoinsAndUsesIt()
 	{
 		Start();
+		GameObject passed = Place(GM.treasurePool, -690);
+		Run("wait 1");
+		Assert.False(passed.activeSelf);
+		Assert.Equal(1, typeof(AchievementsManager).GetField("countPassTreasure", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AchievementsManager.Instance)); // counted once
 		GameObject chest = Place(GM.treasurePool, 300);
 		Run("press Treasure(Clone)");
 		Assert.Equal("You need a key!", Messages());

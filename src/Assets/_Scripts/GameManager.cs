@@ -1088,6 +1088,7 @@ public class GameManager : MonoBehaviour
 					objTempTreasure.renderer.material.mainTexture = treasureTexture[0] as Texture;
 					objTempTreasure.GetComponent<TreasureManager>().UpdateSpeed();
 					objTempTreasure.GetComponent<TreasureManager>().SetIsOpend(false);
+					objTempTreasure.GetComponent<TreasureManager>().SetState(TreasureManager.TreasureState.MOVE);
 					objTempTreasure.SetActive(true);
 					
 					if (!HaveChestArtifact())
