@@ -282,8 +282,9 @@ public class RunTests : GameTest
 		Assert.True(Hero.armorOption1 + Hero.armorOption2 > 0);
 		Run("call ShopManager.ClickPotionTab", "call CharacterManager.ClickBuyHPPotion");
 		Assert.Equal(new[] { 2, 0 }, new[] { Hero.GetHPPotion(), Hero.GetGem() });
-		Run("call GameManager.CloseShop");
+		Run("call GameManager.CloseShop", "key escape");
 		Hidden("Shop");
+		Shown("Pause"); // back in play, not game over
 		NoErrors();
 	}
 

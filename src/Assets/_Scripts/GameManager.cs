@@ -19,6 +19,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	public GameState gameState = GameState.PLAY;
+	private GameState stateBeforeShop;
 	
 	private bool bScroll = false;
 
@@ -1889,6 +1890,7 @@ public class GameManager : MonoBehaviour
 		}
 		
 		objShop.SetActive(true);
+		stateBeforeShop = gameState;
 		SetState(GameState.SHOP);
 	}
 	
@@ -1896,7 +1898,11 @@ public class GameManager : MonoBehaviour
 	{
 		objShop.SetActive(false);
 		
-		if (isEndlessMode)
+		if (stateBeforeShop == GameState.PLAY)
+		{
+			SetState(GameState.PLAY);
+		}
+		else if (isEndlessMode)
 		{
 			SetState(GameState.BREAKTIME);
 		}
