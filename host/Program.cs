@@ -10,7 +10,12 @@ class Program
 		Probe.Start();
 		Scenes.Register();
 		Engine.LoadScene("MenuScene");
-		Engine.Step();
+		// The first second runs in real time, as in Unity's player, so the menu's connection probe (on another thread) can answer.
+		for (int i = 0; i < 50; i++)
+		{
+			System.Threading.Thread.Sleep(20);
+			Engine.Step();
+		}
 		if (!Console.IsInputRedirected) Console.WriteLine(Commands.Help);
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)

@@ -21,7 +21,19 @@ public abstract class GameTest : IDisposable
 		Probe.Start();
 		Scenes.Register();
 		Engine.LoadScene("MenuScene");
-		Engine.Step();
+		SignIn();
+	}
+
+	// Frames until the menu has signed in to Game Center: its connection probe answers on another thread.
+	protected string SignIn()
+	{
+		string shown = "";
+		for (int i = 0; i < 500 && !shown.Contains("Game Center: signed in"); i++)
+		{
+			System.Threading.Thread.Sleep(10);
+			shown += Run("wait 0.02");
+		}
+		return shown;
 	}
 
 	public void Dispose()

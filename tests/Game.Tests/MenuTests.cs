@@ -193,8 +193,14 @@ public class MenuTests : GameTest
 		EncryptedPlayerPrefs.SetInt("highscore", 777);
 		EncryptedPlayerPrefs.SetInt("clearTime", 12345);
 		EncryptedPlayerPrefs.SetInt("saveKingdom", 2);
+		System.Net.Sockets.TcpListener silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0); // a network that never answers
+		silent.Start();
+		System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:" + ((System.Net.IPEndPoint)silent.LocalEndpoint).Port);
+		Assert.True(System.Threading.Tasks.Task.Run(() => ReloadMenu()).Wait(5000), "the menu froze on a slow network");
+		silent.Stop();
+		Probe.Start();
 		Application.LoadLevel("MenuScene");
-		Assert.Contains("Game Center: signed in", Run("wait 0.1"));
+		Assert.Contains("Game Center: signed in", SignIn());
 		Assert.True(GameCenterManager.achievements.ContainsKey("artifact01_free"));
 		Menu("OpenGooglePlay");
 		Shown("GameCenterPanel");

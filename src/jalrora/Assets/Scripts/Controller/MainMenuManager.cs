@@ -113,7 +113,18 @@ public class MainMenuManager : MonoBehaviour {
 		if(bInit)
 			PlayerPrefs.DeleteAll();
 		
-		if(HasConnection())
+		StartCoroutine(SignIn());
+	}
+
+	// The connection probe runs on another thread, so a slow network does not freeze the menu.
+	IEnumerator SignIn()
+	{
+		bool connected = false, probed = false;
+		new System.Threading.Thread(() => { connected = HasConnection(); probed = true; }) { IsBackground = true }.Start();
+		while(!probed)
+			yield return null;
+
+		if(connected)
 		{
 			//	authenticate user:
 			GameCenterManager.dispatcher.addEventListener("game_center_player_authenticated", OnSigned);
