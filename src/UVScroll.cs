@@ -23,7 +23,7 @@ public class UVScroll : MonoBehaviour
                 this.renderer.materials[materialIndex].SetTextureOffset(textureName, uvOffset);
             }
             
-            distance += moveUnitDistance;
+            distance += moveUnitDistance * Time.deltaTime;
         }
         else
         {
@@ -37,7 +37,7 @@ public class UVScroll : MonoBehaviour
                     this.renderer.materials[materialIndex].SetTextureOffset(textureName, uvOffset);
                 }
 
-                distance += moveUnitDistance;
+                distance += moveUnitDistance * Time.deltaTime;
             }
         }
 	}
