@@ -68,6 +68,11 @@ public class TouchListener : MonoBehaviour {
 					RaycastHit trackedInfo;
 					bool trackedHit = Physics.Raycast( trackedRay, out trackedInfo, parentCamera.farClipPlane, parentCamera.cullingMask );
 					GameObject objectOver = trackedHit ? trackedInfo.collider.gameObject : null;
+					if (colliderMode == ColliderMode.Collider2D) {
+						Vector3 trackedWorld = parentCamera.ScreenToWorldPoint(trackedPosition);
+						Collider2D trackedHit2D = Physics2D.OverlapPoint(new Vector2(trackedWorld.x, trackedWorld.y), parentCamera.cullingMask, transform.position.z + parentCamera.nearClipPlane, transform.position.z + parentCamera.farClipPlane);
+						objectOver = trackedHit2D != null ? trackedHit2D.gameObject : null;
+					}
 					
 					bool doesTouchContain = trackedObjectList.Exists(trObj => trObj.touch.fingerId == touch.fingerId);
 					GameObject objectTouched = doesTouchContain ? trackedObjectList.Find(trObj => trObj.touch.fingerId == touch.fingerId).gameObject : null;
