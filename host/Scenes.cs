@@ -155,8 +155,8 @@ public static class Scenes
 		menu.textureArtifact1 = equipped[0]; menu.textureArtifact2 = equipped[1]; menu.textureArtifact3 = equipped[2];
 		menu.lvArtfact1 = levels[0]; menu.lvArtfact2 = levels[1]; menu.lvArtfact3 = levels[2];
 		menu.objArtifactLock = Label("Lock", artifacts, "Third slot: Endless mode only").gameObject;
-		menu.labelArtifactOk = Button("OK", artifacts, "OK").GetComponentInChildren<UILabel>();
-		menu.labelArtifactCancel = Button("Cancel", artifacts, "Cancel").GetComponentInChildren<UILabel>();
+		menu.labelArtifactOk = Button("OK", artifacts, "OK").GetComponentsInChildren<UILabel>(true)[0];
+		menu.labelArtifactCancel = Button("Cancel", artifacts, "Cancel").GetComponentsInChildren<UILabel>(true)[0];
 
 		menu.objPrologue = Make("Prologue", root, false);
 		menu.labelPrologue = Label("Label", menu.objPrologue, "The Red Dragon has taken the princess. A lone hero sets out to save the kingdom.");

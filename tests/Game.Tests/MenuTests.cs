@@ -44,6 +44,9 @@ public class MenuTests : GameTest
 		Assert.Equal(new[] { "1", "3" }, Obj("ArtifactGrid").GetComponentsInChildren<UITexture>().Select(t => t.mainTexture.name));
 		Assert.True(Music.isPlaying);
 		Assert.Equal("sfx_bgm_title_01", Music.clip.name);
+		Application.systemLanguage = SystemLanguage.Korean; // every label takes the language's font
+		ReloadMenu();
+		Application.systemLanguage = SystemLanguage.English;
 		NoErrors();
 	}
 
