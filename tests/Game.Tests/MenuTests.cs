@@ -199,7 +199,9 @@ public class MenuTests : GameTest
 		System.Net.Sockets.TcpListener silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0); // a network that never answers
 		silent.Start();
 		System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:" + ((System.Net.IPEndPoint)silent.LocalEndpoint).Port);
-		Assert.True(System.Threading.Tasks.Task.Run(() => ReloadMenu()).Wait(5000), "the menu froze on a slow network");
+		System.Threading.Thread load = new System.Threading.Thread(ReloadMenu) { IsBackground = true };
+		load.Start();
+		Assert.True(load.Join(5000), "the menu froze on a slow network");
 		silent.Stop();
 		Probe.Start();
 		Application.LoadLevel("MenuScene");
