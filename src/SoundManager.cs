@@ -147,7 +147,7 @@ public class SoundManager : MonoBehaviour
 		float start = fadeType == Fade.In ? 0.0f : 1.0f;
 		float end = fadeType == Fade.In ? 1.0f : 0.0f;
 		float i = 0.0f;
-		float step = 1.0f / (float)timer;
+		float step = 1.0f / timer;
 		
 		while (i <= 1.0f) {
 			i += step * Time.deltaTime;

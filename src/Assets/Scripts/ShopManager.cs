@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 
 public class ShopManager : MonoBehaviour 
@@ -27,10 +26,6 @@ public class ShopManager : MonoBehaviour
 	Color activeColor = new Color32(83,167,171,255);
 	Color disableColor = new Color32(98,95,95,255);
 	Color32 LvUpColor = new Color32(19,249,0,255);
-	
-	static Dictionary<string,int> co;
-
-	static Dictionary<string,int> cp;
 	
 	public static ShopManager Instance
 	{//instance 반환 getter
@@ -605,16 +600,14 @@ public class ShopManager : MonoBehaviour
     {//HP포션을 구매하기 위한 돈을 리턴한다.
         GameObject HpPotion = objPotionPanel.transform.FindChild("hpLabel").gameObject;
         GameObject money = HpPotion.transform.FindChild("Money").FindChild("Label").gameObject;
-        int val = int.Parse(money.GetComponent<UILabel>().text);
-        return val;
+        return int.Parse(money.GetComponent<UILabel>().text);
     }
 	
     public int GetRequiredGemManaPotion()
     {//MP포션 구매에 필요한 돈을 리턴한다.
         GameObject ManaPotion = objPotionPanel.transform.FindChild("manaLabel").gameObject;
         GameObject money = ManaPotion.transform.FindChild("Money").FindChild("Label").gameObject;
-        int val = int.Parse(money.GetComponent<UILabel>().text);
-        return val;
+        return int.Parse(money.GetComponent<UILabel>().text);
     }
 
     public void ChangePanelForEndless()

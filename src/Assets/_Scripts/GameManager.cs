@@ -1005,11 +1005,11 @@ public class GameManager : MonoBehaviour
 	
 	void PickupMap()
 	{
-		UnityEngine.GameObject map_1 = UnityEngine.GameObject.Find("Map1");
+		GameObject map_1 = GameObject.Find("Map1");
 		int type = Random.Range(0, mapTexture.Length);
 		map_1.renderer.material.mainTexture = mapTexture[type] as Texture;
 		
-		UnityEngine.GameObject map_2 = UnityEngine.GameObject.Find("Map2");
+		GameObject map_2 = GameObject.Find("Map2");
 		map_2.renderer.material.mainTexture = map_1.renderer.material.mainTexture;
 		
 		if (type == 7)
@@ -1080,7 +1080,7 @@ public class GameManager : MonoBehaviour
 				
 				if (rand > 90)
 				{
-					objTempTreasure = treasurePool.pop() as GameObject;
+					objTempTreasure = treasurePool.pop();
 					decoPos = objTempTreasure.transform.localPosition;
 					decoPos.x = 800;
 					decoPos.y = -155;
@@ -1099,7 +1099,7 @@ public class GameManager : MonoBehaviour
 				}
 				else
 				{
-					objTempDeco = decoPool.pop() as GameObject;
+					objTempDeco = decoPool.pop();
 					decoPos = objTempDeco.transform.localPosition;
 					decoPos.x = 800;
 					decoPos.y = -155;
@@ -1204,7 +1204,7 @@ public class GameManager : MonoBehaviour
 				rand = 58;
 			}
 
-			objTempMonster = monsterPool.pop() as GameObject;
+			objTempMonster = monsterPool.pop();
 			monPos = objTempMonster.transform.localPosition;
 			monPos.x = Random.Range(750, 950);
 			monPos.y = -125;
@@ -1267,7 +1267,7 @@ public class GameManager : MonoBehaviour
 
 			for (int i = 0; i < monsterCount; i++)
 			{
-				objTempMonster = monsterPool.pop() as GameObject;
+				objTempMonster = monsterPool.pop();
 				monPos = objTempMonster.transform.localPosition;
 				monPos.x = 750 + Random.Range(50, 100) * i;
 				monPos.y = -155;
@@ -1338,7 +1338,7 @@ public class GameManager : MonoBehaviour
 
 		if (bonfireUpdateCount <= 0 && isEndlessMode)
 		{
-			objTempBonfire = bonfirePool.pop() as GameObject;
+			objTempBonfire = bonfirePool.pop();
 			bonfirePos = objTempBonfire.transform.localPosition;
 			bonfirePos.x = 800;
 			bonfirePos.y = -155;
@@ -1360,7 +1360,7 @@ public class GameManager : MonoBehaviour
 	
 	public void PickupFireball()
 	{
-		objTempFireball = fireballPool.pop() as GameObject;
+		objTempFireball = fireballPool.pop();
 		fireballPos = objTempFireball.transform.localPosition;
 		fireballPos.x = -130;
 		fireballPos.y = -150;
@@ -1414,7 +1414,7 @@ public class GameManager : MonoBehaviour
 	
 	public void PickupDamage(int dmg, GameObject tempObj, bool bCritical = false)
 	{
-		objTempDamage = damagePool.pop() as GameObject;
+		objTempDamage = damagePool.pop();
 		
 		if (bCritical)
 		{
@@ -1593,7 +1593,7 @@ public class GameManager : MonoBehaviour
 	
 	public void PickupCoin(int type, Vector3 pos)
 	{
-		objTempCoin = coinPool.pop() as GameObject;
+		objTempCoin = coinPool.pop();
 		
 		temp = pos;
 		temp.z = -3;
@@ -1620,7 +1620,7 @@ public class GameManager : MonoBehaviour
 	
 	public void PickupGem(Vector3 pos)
 	{
-		objTempGem = gemPool.pop() as GameObject;
+		objTempGem = gemPool.pop();
 		temp = pos;
 		temp.z = -3;
 		objTempGem.transform.localPosition = temp;
@@ -1634,7 +1634,7 @@ public class GameManager : MonoBehaviour
 	
 	public void PickupKey(Vector3 pos)
 	{
-		objTempKey = keyPool.pop() as GameObject;
+		objTempKey = keyPool.pop();
 		temp = pos;
 		temp.z = -3;
 		objTempKey.transform.localPosition = temp;
@@ -1648,7 +1648,7 @@ public class GameManager : MonoBehaviour
 	
 	public void PickupPotion(Vector3 pos)
 	{
-		objTempPotion = potionPool.pop() as GameObject;
+		objTempPotion = potionPool.pop();
 		temp = pos;
 		temp.z = -3;
 		objTempPotion.transform.localPosition = temp;
@@ -1663,7 +1663,7 @@ public class GameManager : MonoBehaviour
 
 	public void PickupManaPotion(Vector3 pos)
 	{
-		objTempPotion = manaPotionPool.pop() as GameObject;
+		objTempPotion = manaPotionPool.pop();
 		temp = pos;
 		temp.z = -3;
 		objTempPotion.transform.localPosition = temp;
@@ -1678,7 +1678,7 @@ public class GameManager : MonoBehaviour
 	
 	public void PickupUsedKey(Vector3 pos)
 	{
-		objTempUsedKey = usedKeyPool.pop() as GameObject;
+		objTempUsedKey = usedKeyPool.pop();
 		temp = pos;
 		temp.z = -3;
 		objTempUsedKey.transform.localPosition = temp;
@@ -1691,7 +1691,7 @@ public class GameManager : MonoBehaviour
 	
 	public void PickupMessage(Vector3 pos, string data, int type = 0, float t = 1)
 	{
-		objTempMessage = messagePool.pop() as GameObject;
+		objTempMessage = messagePool.pop();
 		temp = pos;
 		temp.z = -3;
 		objTempMessage.transform.localPosition = temp;
@@ -2878,7 +2878,7 @@ public class GameManager : MonoBehaviour
 		
 		objBossButton.SetActive(false);
 		
-		objTempMonster = monsterPool.pop() as GameObject;
+		objTempMonster = monsterPool.pop();
 		monPos = objTempMonster.transform.localPosition;
 		monPos.x = 500;
 		monPos.y = -90;
@@ -4277,8 +4277,6 @@ public class GameManager : MonoBehaviour
 		hitCount = 0;
 		hitLabel.gameObject.SetActive(false);
 	}
-	
-	private static Dictionary<string, int> bu;
 	
 	public void Vibrate()
 	{
