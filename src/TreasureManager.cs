@@ -60,9 +60,9 @@ public class TreasureManager : MonoBehaviour
 		}
 	}
 	
-	public void SetState( TreasureState temp )
+	public void SetState( TreasureState state )
 	{
-		treasureState = temp;
+		treasureState = state;
 	}
 
 	TreasureState GetState()
@@ -94,9 +94,9 @@ public class TreasureManager : MonoBehaviour
 	{
 		return bOpened;
 	}
-	public void SetIsOpend( bool t )
+	public void SetIsOpend( bool opened )
 	{
-		bOpened = t;
+		bOpened = opened;
 	}
 
 	void OnTouchEnter(Touch touch)

@@ -87,10 +87,10 @@ public class MonsterManager : MonoBehaviour
 		return monState;
 	}
 
-	public void SetData(MonsterProperty data, int t)
+	public void SetData(MonsterProperty data, int monType)
 	{
 		monData = data;
-		type = t;
+		type = monType;
 
 		// 엘리트
 		if (type == 1)

@@ -75,9 +75,9 @@ public class ShopManager : MonoBehaviour
 		ChangeTab(tabType);
 	}
 	
-	private void ChangeTab(int temp)
+	private void ChangeTab(int tab)
 	{//인자에 따라 페이지를 변경해준다.
-		switch(temp)
+		switch(tab)
 		{
 			case 0:
 				objCharTab.GetComponent<UISprite>().color = activeColor;

@@ -174,10 +174,10 @@ public class GameManager : MonoBehaviour
 	private Color redColor = new Color32(193, 16, 27, 255);
 	private Color greenColor = new Color32(140, 255, 9, 255);
 
-	private Vector3 temp1;
-	private Vector3 temp2;
-	private Vector3 temp3;
-	private Vector3 temp4;
+	private Vector3 buttonSlot1;
+	private Vector3 buttonSlot2;
+	private Vector3 buttonSlot3;
+	private Vector3 buttonSlot4;
 
 	public UILabel coinLabel;
 	public long coinAmount = 0;
@@ -509,10 +509,10 @@ public class GameManager : MonoBehaviour
 		ShopManager.Instance.SelectedItemUpdate("weapon");
 		updateUnit = GameObject.Find("LandManager").GetComponent<LandManager>().GetSpeed();
 
-		temp1 = objMainUI.transform.FindChild("HPPotionButton").localPosition;
-		temp2 = objMainUI.transform.FindChild("ManaPotionButton").localPosition;
-		temp3 = objMainUI.transform.FindChild("WSkillButton").localPosition;
-		temp4 = objMainUI.transform.FindChild("SkillButton").localPosition;
+		buttonSlot1 = objMainUI.transform.FindChild("HPPotionButton").localPosition;
+		buttonSlot2 = objMainUI.transform.FindChild("ManaPotionButton").localPosition;
+		buttonSlot3 = objMainUI.transform.FindChild("WSkillButton").localPosition;
+		buttonSlot4 = objMainUI.transform.FindChild("SkillButton").localPosition;
 	
 		if (OptionManager.Instance.GetButtonOption() == 1)
 		{
@@ -738,14 +738,14 @@ public class GameManager : MonoBehaviour
 		labelArtifact.trueTypeFont = pickupFont;
 		
 		GameObject objArtifact = GameObject.Find("Artifact");
-		Vector2 vector = objArtifact.transform.FindChild("Label").GetComponent<UILabel>().printedSize;
-		Vector3 vector2 = objArtifact.transform.FindChild("1").transform.localPosition;
-		vector2.x = vector.x + 20;
-		objArtifact.transform.FindChild("1").transform.localPosition = vector2;
-		vector2.x = vector2.x + 80;
-		objArtifact.transform.FindChild("2").transform.localPosition = vector2;
-		vector2.x = vector2.x + 80;
-		objArtifact.transform.FindChild("3").transform.localPosition = vector2;
+		Vector2 labelSize = objArtifact.transform.FindChild("Label").GetComponent<UILabel>().printedSize;
+		Vector3 iconPos = objArtifact.transform.FindChild("1").transform.localPosition;
+		iconPos.x = labelSize.x + 20;
+		objArtifact.transform.FindChild("1").transform.localPosition = iconPos;
+		iconPos.x = iconPos.x + 80;
+		objArtifact.transform.FindChild("2").transform.localPosition = iconPos;
+		iconPos.x = iconPos.x + 80;
+		objArtifact.transform.FindChild("3").transform.localPosition = iconPos;
 
 		labelShop.trueTypeFont = pickupFont;
 		labelBoss.trueTypeFont = pickupFont;
@@ -989,9 +989,9 @@ public class GameManager : MonoBehaviour
 	
 	#region Scroll Function
 
-	public void SetScroll(bool temp)
+	public void SetScroll(bool scroll)
 	{
-		bScroll = temp;
+		bScroll = scroll;
 	}
 	
 	public bool IsScroll()
@@ -1573,9 +1573,9 @@ public class GameManager : MonoBehaviour
 	
 	public void DropCoin(int amount, Vector3 pos)
 	{
-		float var = (100 + artifactAbility.getGoldRate) * 0.01f;
-		int am = (int)(amount * var);
-		string strsplit = am.ToString();
+		float rate = (100 + artifactAbility.getGoldRate) * 0.01f;
+		int total = (int)(amount * rate);
+		string strsplit = total.ToString();
 		int maxlen = strsplit.Length;
 		
 		for(int i = 0; i < maxlen; i ++ )
@@ -1689,7 +1689,7 @@ public class GameManager : MonoBehaviour
 		StartCoroutine(PushGO(usedKeyPool, objTempUsedKey, 0.5f));
 	}
 	
-	public void PickupMessage(Vector3 pos, string data, int type = 0, float t = 1)
+	public void PickupMessage(Vector3 pos, string data, int type = 0, float time = 1)
 	{
 		objTempMessage = messagePool.pop();
 		temp = pos;
@@ -1732,28 +1732,28 @@ public class GameManager : MonoBehaviour
 		
 		else if (type == 3)
 		{
-			int am = 10;
+			int force = 10;
 			label.depth = 4;
 			objTempMessage.transform.localPosition = temp;
 			
 			if (int.Parse(data) >= 10000)
 			{
 				label.fontSize = 50;
-				am = 30;
+				force = 30;
 			}
 			
 			else if (int.Parse(data) >= 1000)
 			{
 				label.fontSize = 40;
-				am = 20;
+				force = 20;
 			}
 			
 			label.color = greenColor;
 			objTempMessage.transform.FindChild("background").gameObject.SetActive(false);
-			objTempMessage.rigidbody.AddForce(Vector3.up * am);
+			objTempMessage.rigidbody.AddForce(Vector3.up * force);
 		}
 
-		StartCoroutine(PushGO(messagePool, objTempMessage, t));
+		StartCoroutine(PushGO(messagePool, objTempMessage, time));
 	}
 
 	#endregion
@@ -2169,10 +2169,10 @@ public class GameManager : MonoBehaviour
 	{
 		PickupUsedKey(pos);
 
-		int e = (int)(monsterArray[GetMonsterLevel() - 1].drop_money * 1.5f) + 1;
-		int am = Random.Range(e, e * 2 + 1);
-		am = am + (int)(am * artifactAbility.rateTreasureReward / 100f);
-		DropCoin(am, pos);
+		int minAmount = (int)(monsterArray[GetMonsterLevel() - 1].drop_money * 1.5f) + 1;
+		int amount = Random.Range(minAmount, minAmount * 2 + 1);
+		amount = amount + (int)(amount * artifactAbility.rateTreasureReward / 100f);
+		DropCoin(amount, pos);
 
 		if (IsChance(40))
 		{
@@ -2200,9 +2200,9 @@ public class GameManager : MonoBehaviour
 		return false;
 	}
 	
-	public Texture GetTreasureTexure(int t)
+	public Texture GetTreasureTexure(int index)
 	{
-		return treasureTexture[t] as Texture;
+		return treasureTexture[index] as Texture;
 	}
 
 	private int countDecoDrop = 1;
@@ -2904,10 +2904,10 @@ public class GameManager : MonoBehaviour
 		Shake(0.2f, 0.005f);
 	}
 	
-	public void Shake(float t = 0.2f, float d = 0.02f)
+	public void Shake(float intensity = 0.2f, float decay = 0.02f)
 	{
-		shake_intensity = t;
-		shake_decay = d;
+		shake_intensity = intensity;
+		shake_decay = decay;
 	}
 	
 	public void DisplayError(string data, float time = 1f)
@@ -4193,55 +4193,55 @@ public class GameManager : MonoBehaviour
 	public void TypeOne()
 	{
 		// potion
-		objMainUI.transform.FindChild("HPPotionButton").localPosition = temp1;
+		objMainUI.transform.FindChild("HPPotionButton").localPosition = buttonSlot1;
 		
 		// mana potion
-		objMainUI.transform.FindChild("ManaPotionButton").localPosition = temp2;
+		objMainUI.transform.FindChild("ManaPotionButton").localPosition = buttonSlot2;
 		
 		// skill
-		objMainUI.transform.FindChild("WSkillButton").localPosition = temp3;
+		objMainUI.transform.FindChild("WSkillButton").localPosition = buttonSlot3;
 		
 		// attack
-		objMainUI.transform.FindChild("SkillButton").localPosition = temp4;
+		objMainUI.transform.FindChild("SkillButton").localPosition = buttonSlot4;
 		
 		// potion
-		temp1 = objMainUI.transform.FindChild("HPPotionButton").localPosition;
+		buttonSlot1 = objMainUI.transform.FindChild("HPPotionButton").localPosition;
 		
 		// mana potion
-		temp2 = objMainUI.transform.FindChild("ManaPotionButton").localPosition;
+		buttonSlot2 = objMainUI.transform.FindChild("ManaPotionButton").localPosition;
 		
 		// skill
-		temp3 = objMainUI.transform.FindChild("WSkillButton").localPosition;
+		buttonSlot3 = objMainUI.transform.FindChild("WSkillButton").localPosition;
 		
 		// attack
-		temp4 = objMainUI.transform.FindChild("SkillButton").localPosition;
+		buttonSlot4 = objMainUI.transform.FindChild("SkillButton").localPosition;
 	}
 	
 	public void TypeTwo()
 	{
 		// potion
-		objMainUI.transform.FindChild("HPPotionButton").localPosition = temp3;
+		objMainUI.transform.FindChild("HPPotionButton").localPosition = buttonSlot3;
 		
 		// mana potion
-		objMainUI.transform.FindChild("ManaPotionButton").localPosition = temp4;
+		objMainUI.transform.FindChild("ManaPotionButton").localPosition = buttonSlot4;
 		
 		// skill
-		objMainUI.transform.FindChild("WSkillButton").localPosition = temp1;
+		objMainUI.transform.FindChild("WSkillButton").localPosition = buttonSlot1;
 		
 		// attack
-		objMainUI.transform.FindChild("SkillButton").localPosition = temp2;
+		objMainUI.transform.FindChild("SkillButton").localPosition = buttonSlot2;
 		
 		// skill
-		temp1 = objMainUI.transform.FindChild("WSkillButton").localPosition;
+		buttonSlot1 = objMainUI.transform.FindChild("WSkillButton").localPosition;
 		
 		// attack
-		temp2 = objMainUI.transform.FindChild("SkillButton").localPosition;
+		buttonSlot2 = objMainUI.transform.FindChild("SkillButton").localPosition;
 		
 		// potion
-		temp3 = objMainUI.transform.FindChild("HPPotionButton").localPosition;
+		buttonSlot3 = objMainUI.transform.FindChild("HPPotionButton").localPosition;
 		
 		// mana potion
-		temp4 = objMainUI.transform.FindChild("ManaPotionButton").localPosition;
+		buttonSlot4 = objMainUI.transform.FindChild("ManaPotionButton").localPosition;
 	}
 	
 	public void ScreenshotPause()
@@ -4272,8 +4272,8 @@ public class GameManager : MonoBehaviour
 	
 	void DisappearHitCount()
 	{
-		int am = 100 * hitCount;
-		AddScore(am, hitLabel.gameObject.transform.parent.localPosition);
+		int score = 100 * hitCount;
+		AddScore(score, hitLabel.gameObject.transform.parent.localPosition);
 		hitCount = 0;
 		hitLabel.gameObject.SetActive(false);
 	}
@@ -4298,18 +4298,18 @@ public class GameManager : MonoBehaviour
 	{
 		if (OptionManager.Instance.GetButtonOption() == 1)
 		{
-			temp1 = objMainUI.transform.FindChild("HPPotionButton").localPosition;
-			temp2 = objMainUI.transform.FindChild("ManaPotionButton").localPosition;
-			temp3 = objMainUI.transform.FindChild("WSkillButton").localPosition;
-			temp4 = objMainUI.transform.FindChild("SkillButton").localPosition;
+			buttonSlot1 = objMainUI.transform.FindChild("HPPotionButton").localPosition;
+			buttonSlot2 = objMainUI.transform.FindChild("ManaPotionButton").localPosition;
+			buttonSlot3 = objMainUI.transform.FindChild("WSkillButton").localPosition;
+			buttonSlot4 = objMainUI.transform.FindChild("SkillButton").localPosition;
 			TypeOne();
 		}
 		else
 		{
-			temp3 = objMainUI.transform.FindChild("HPPotionButton").localPosition;
-			temp4 = objMainUI.transform.FindChild("ManaPotionButton").localPosition;
-			temp1 = objMainUI.transform.FindChild("WSkillButton").localPosition;
-			temp2 = objMainUI.transform.FindChild("SkillButton").localPosition;
+			buttonSlot3 = objMainUI.transform.FindChild("HPPotionButton").localPosition;
+			buttonSlot4 = objMainUI.transform.FindChild("ManaPotionButton").localPosition;
+			buttonSlot1 = objMainUI.transform.FindChild("WSkillButton").localPosition;
+			buttonSlot2 = objMainUI.transform.FindChild("SkillButton").localPosition;
 			TypeTwo();
 		}
 		
@@ -4393,9 +4393,9 @@ public class GameManager : MonoBehaviour
 		objEffectArtifact3.SetActive(false);
 	}
 	
-	public void ProceedCheatUser(string temp)
+	public void ProceedCheatUser(string valueName)
 	{
-		DisplayError("You are cheater!! " + temp, 1);
+		DisplayError("You are cheater!! " + valueName, 1);
 		Invoke ("Quit", 1f);
 	}
 	
@@ -4480,8 +4480,8 @@ public class GameManager : MonoBehaviour
 	void DistanceProceed(float dist)
 	{
 		varDistance += dist;
-		int happyDist = (int)(varDistance / 5);
-		objDistance.GetComponent<UILabel>().text = happyDist.ToString() + "m";
+		int meters = (int)(varDistance / 5);
+		objDistance.GetComponent<UILabel>().text = meters.ToString() + "m";
 	}
 	
 	public void DisableAngelStone()
@@ -4511,7 +4511,7 @@ public class GameManager : MonoBehaviour
             Advertisement.Show("rewardedVideoZone", new ShowOptions
             {
                 pause = true,
-                resultCallback = ResultData =>
+                resultCallback = result =>
                 {
                     objGameover.transform.FindChild("WatchButton").gameObject.SetActive(false);
                     objBreaktime.transform.FindChild("WatchButton").gameObject.SetActive(false);

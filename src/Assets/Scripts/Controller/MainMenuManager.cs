@@ -842,7 +842,7 @@ public class MainMenuManager : MonoBehaviour {
 			return highscore;
 	}
 
-	private void ProceedCheatUser(string temp)
+	private void ProceedCheatUser(string valueName)
 	{
 		labelErrorCheat.gameObject.SetActive(true);
 		Application.Quit();
