@@ -225,7 +225,7 @@ public class SocialManager : MonoBehaviour
     {
         if (GameManager.Instance.IsAllArifactMaxLevel())
         {
-            UnlockAchievement("artifact07");
+            UnlockAchievement(Achievements.ArtifactMaster);
         }        
     }
 
@@ -247,13 +247,13 @@ public class SocialManager : MonoBehaviour
     {
         if (GameManager.Instance.IsItBeginning())
         {
-            UnlockAchievement("artifact11");
+            UnlockAchievement(Achievements.ItsBeginning);
         }        
     }
 
     public void UnlockProgressPrincessAchievement()
     {
-        UnlockAchievement("artifact12");        
+        UnlockAchievement(Achievements.MeetPrincess);        
     }
     
     public void UnlockProgressMagicAchievements(int num)
@@ -300,7 +300,7 @@ public class SocialManager : MonoBehaviour
 
     public void UnlockProgressPacifistAchievement()
     {
-        UnlockAchievement("artifact22");        
+        UnlockAchievement(Achievements.Pacifist);        
     }
 
 
@@ -308,7 +308,7 @@ public class SocialManager : MonoBehaviour
     {
         if (GameManager.Instance.IsGoldStone())
         {
-            UnlockAchievement("artifact23");
+            UnlockAchievement(Achievements.GoldStone);
         }        
     }
 
@@ -330,7 +330,7 @@ public class SocialManager : MonoBehaviour
     {
         if (GameManager.Instance.IsAngelStone())
         {
-            UnlockAchievement("artifact26");
+            UnlockAchievement(Achievements.AngelStone);
         }        
     }
 
@@ -350,7 +350,7 @@ public class SocialManager : MonoBehaviour
 
     public void UnlockProgressNotAfraidAchievement()
     {
-        UnlockAchievement("artifact30");        
+        UnlockAchievement(Achievements.NotAfraid);        
     }
 
     public void UnlockAchievement(string achId)
