@@ -1,11 +1,11 @@
-// Jobs 15-24: death, the story ending, endless mode, artifacts, the angel, tips, pause and options, score and saving, Game Center, game speed.
+// Death, the story ending, endless mode, artifacts, the angel, tips, pause and options, score and saving, Game Center, game speed.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class EndTests : GameTest
 {
-	// 15: a dead hero counts a death, shows the game-over panel, loses two monster levels, saves, and an ad gives 5 gems.
+	// A dead hero counts a death, shows the game-over panel, loses two monster levels, saves, and an ad gives 5 gems.
 	[Fact]
 	public void DeathEndsTheRunWithGameOverPenaltyAndAd()
 	{
@@ -45,7 +45,7 @@ public class EndTests : GameTest
 		Commands.Run("wait 11.2");
 	}
 
-	// 16: level 30 -> boss -> its death: artifact, kingdom saved, a new game saved while the hero plays on unchanged,
+	// Level 30 -> boss -> its death: artifact, kingdom saved, a new game saved while the hero plays on unchanged,
 	// bad ending with a hint -> result -> credits -> menu.
 	[Fact]
 	public void StoryEndsWithTheRedDragon()
@@ -75,7 +75,7 @@ public class EndTests : GameTest
 		NoErrors();
 	}
 
-	// 17: endless mode from the menu once a kingdom is saved: level 31, elites, a bonfire break that heals, Keep on, dragon artifacts 11-20.
+	// Endless mode from the menu once a kingdom is saved: level 31, elites, a bonfire break that heals, Keep on, dragon artifacts 11-20.
 	[Fact]
 	public void EndlessModeRunsWithElitesBreaksAndUpgradableArtifacts()
 	{
@@ -118,7 +118,7 @@ public class EndTests : GameTest
 		Engine.Step();
 	}
 
-	// 18: an owned artifact equipped from the menu applies its ability (6: HP max +30%); an event (first potion) finds another, shown.
+	// An owned artifact equipped from the menu applies its ability (6: HP max +30%); an event (first potion) finds another, shown.
 	[Fact]
 	public void ArtifactsAreEquippedFromTheMenuAndFoundByEvents()
 	{
@@ -137,7 +137,7 @@ public class EndTests : GameTest
 		NoErrors();
 	}
 
-	// 19: the angel flies in; the first time its tip stops it; tapped, it rewards (gems with this seed).
+	// The angel flies in; the first time its tip stops it; tapped, it rewards (gems with this seed).
 	[Fact]
 	public void AngelShowsItsTipOnceAndRewardsATap()
 	{
@@ -156,7 +156,7 @@ public class EndTests : GameTest
 		NoErrors();
 	}
 
-	// 20: the start tutorial and a viral prompt (level 5) show once, saved for later runs.
+	// The start tutorial and a viral prompt (level 5) show once, saved for later runs.
 	[Fact]
 	public void TutorialsAndTipsShowOnlyOnce()
 	{
@@ -177,7 +177,7 @@ public class EndTests : GameTest
 		NoErrors();
 	}
 
-	// 21: pause by Escape and button, resume; weather off and on; the button layout swap; vibrate; back to the menu.
+	// Pause by Escape and button, resume; weather off and on; the button layout swap; vibrate; back to the menu.
 	[Fact]
 	public void PauseOptionsAndMainMenu()
 	{
@@ -208,7 +208,7 @@ public class EndTests : GameTest
 		NoErrors();
 	}
 
-	// 22: a kill scores; highscore follows; autosave within 2 s; Continue resumes gold, score, level and hero.
+	// A kill scores; highscore follows; autosave within 2 s; Continue resumes gold, score, level and hero.
 	[Fact]
 	public void ScoreIsAutosavedAndContinueResumes()
 	{
@@ -243,7 +243,7 @@ public class EndTests : GameTest
 		NoErrors();
 	}
 
-	// 23: a five-kill combo unlocks its achievement; the score earned reaches the leaderboard from the menu.
+	// A five-kill combo unlocks its achievement; the score earned reaches the leaderboard from the menu.
 	[Fact]
 	public void PlayEarnsAchievementsAndLeaderboardScores()
 	{
@@ -258,7 +258,7 @@ public class EndTests : GameTest
 		NoErrors();
 	}
 
-	// 24: 2x doubles the land speed and the monsters follow; 3x is refused while the lock shows.
+	// 2x doubles the land speed and the monsters follow; 3x is refused while the lock shows.
 	[Fact]
 	public void GameSpeedChangesAndThreeTimesIsLocked()
 	{

@@ -1,4 +1,4 @@
-// Jobs 1-7: the menu scene (MainMenuManager) through the host's commands.
+// The menu scene (MainMenuManager) through the host's commands.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;

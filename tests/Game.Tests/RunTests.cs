@@ -1,4 +1,4 @@
-// Jobs 8-14: the run in MainScene (GameManager, CharacterManager and the stage) through the host's commands.
+// The run in MainScene (GameManager, CharacterManager and the stage) through the host's commands.
 using System.Linq;
 using UnityEngine;
 using Xunit;
