@@ -292,14 +292,14 @@ public static class Scenes
 
 		gm.objGameover = Make("GameOver", ui, false);
 		Add<GameOverManager>(gm.objGameover);
-		Add<PlayAutomatically>(gm.objGameover);
+		gm.objGameover.animation.playAutomatically = true;
 		Label("Label", gm.objGameover, "Game Over");
 		Button("RetryButton", gm.objGameover, "Retry");
 		Button("MainMenuButton", gm.objGameover, "Main Menu");
 		Button("ShopButton", gm.objGameover, "Shop");
 		Button("WatchButton", gm.objGameover, "Watch an ad: +5 gems");
 		gm.objBreaktime = Make("BreakTime", ui, false);
-		Add<PlayAutomatically>(gm.objBreaktime);
+		gm.objBreaktime.animation.playAutomatically = true;
 		Label("Label", gm.objBreaktime, "Break time");
 		Button("MainMenuButton", gm.objBreaktime, "Main Menu");
 		Button("ShopButton", gm.objBreaktime, "Shop");
@@ -401,14 +401,5 @@ public static class Scenes
 
 		Engine.SetClipEvent(gm.objGameover, "GameOver", 1f, "ActiveTutorialTipShop");
 		Engine.SetClipEvent(princess.objHeart1, "Heart", 1f, "DisableHeart");
-	}
-}
-
-// Unity's Animation "Play Automatically": the panel's clip starts when the panel is shown.
-public class PlayAutomatically : MonoBehaviour
-{
-	void OnEnable()
-	{
-		animation.Play();
 	}
 }

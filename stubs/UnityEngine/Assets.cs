@@ -95,6 +95,8 @@ namespace UnityEngine
 		internal List<Clip> clips = new List<Clip>();
 		string playing;
 		float left;
+		bool wasOn;
+		public bool playAutomatically;
 
 		public bool isPlaying { get { return playing != null; } }
 		public bool IsPlaying(string name) { return playing == name; }
@@ -107,6 +109,14 @@ namespace UnityEngine
 			return true;
 		}
 		public void Stop() { playing = null; }
+
+		// Play Automatically: the first clip starts whenever the animation turns on.
+		internal void Sync()
+		{
+			bool on = enabled && gameObject.activeInHierarchy;
+			if (on && !wasOn && playAutomatically) Play();
+			wasOn = on;
+		}
 
 		internal void SetClip(string name, float length, string method)
 		{

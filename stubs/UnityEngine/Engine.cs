@@ -41,7 +41,7 @@ namespace UnityEngine
 			try { build(); }
 			catch (Exception e) { Report(e, "scene " + name); }
 			finally { building = false; }
-			foreach (Component c in comps.ToArray()) if (c is MonoBehaviour b) Sync(b);
+			foreach (Component c in comps.ToArray()) if (c is MonoBehaviour b) Sync(b); else if (c is Animation a) a.Sync();
 		}
 
 		public static void Run(float seconds) { for (int n = (int)Math.Ceiling(seconds / 0.02 - 1e-6); n > 0; n--) Step(); }
@@ -121,7 +121,7 @@ namespace UnityEngine
 
 		internal static void SyncTree(GameObject go)
 		{
-			foreach (Component c in go.comps.ToArray()) if (c is MonoBehaviour b) Sync(b);
+			foreach (Component c in go.comps.ToArray()) if (c is MonoBehaviour b) Sync(b); else if (c is Animation a) a.Sync();
 			foreach (Transform child in go.transform.children.ToArray()) SyncTree(child.gameObject);
 		}
 
