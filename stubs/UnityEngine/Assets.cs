@@ -134,7 +134,7 @@ namespace UnityEngine
 			if (c != null && c.method != null) gameObject.SendMessage(c.method);
 		}
 
-		internal override void OnCloned() { clips = new List<Clip>(clips); }
+		internal override void OnCloned() { clips = new List<Clip>(clips); wasOn = false; }
 	}
 
 	public class ParticleSystem : Component

@@ -62,7 +62,7 @@ namespace UnityEngine
 		public bool enabled
 		{
 			get { return isEnabled; }
-			set { if (isEnabled == value) return; isEnabled = value; if (this is MonoBehaviour b) Engine.Sync(b); }
+			set { if (isEnabled == value) return; isEnabled = value; Engine.Sync(this); }
 		}
 	}
 

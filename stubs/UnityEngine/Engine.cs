@@ -41,7 +41,7 @@ namespace UnityEngine
 			try { build(); }
 			catch (Exception e) { Report(e, "scene " + name); }
 			finally { building = false; }
-			foreach (Component c in comps.ToArray()) if (c is MonoBehaviour b) Sync(b); else if (c is Animation a) a.Sync();
+			foreach (Component c in comps.ToArray()) Sync(c);
 		}
 
 		public static void Run(float seconds) { for (int n = (int)Math.Ceiling(seconds / 0.02 - 1e-6); n > 0; n--) Step(); }
@@ -119,9 +119,16 @@ namespace UnityEngine
 			else if (!on && b.isOn) { b.isOn = false; Call(b, "OnDisable"); }
 		}
 
+		// A component that may have turned on or off: a behaviour's Awake/OnEnable/OnDisable, an animation's Play Automatically.
+		internal static void Sync(Component c)
+		{
+			if (c is MonoBehaviour b) Sync(b);
+			else if (c is Animation a) a.Sync();
+		}
+
 		internal static void SyncTree(GameObject go)
 		{
-			foreach (Component c in go.comps.ToArray()) if (c is MonoBehaviour b) Sync(b); else if (c is Animation a) a.Sync();
+			foreach (Component c in go.comps.ToArray()) Sync(c);
 			foreach (Transform child in go.transform.children.ToArray()) SyncTree(child.gameObject);
 		}
 

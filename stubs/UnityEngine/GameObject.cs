@@ -43,7 +43,7 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.Attach(this);
-			if (c is MonoBehaviour b) Engine.Sync(b);
+			Engine.Sync(c);
 			return c;
 		}
 
@@ -130,7 +130,7 @@ namespace UnityEngine
 				for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (typeof(Object).IsAssignableFrom(f.FieldType) && f.GetValue(c) is Object o && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
-			foreach (Component c in copies) if (c is MonoBehaviour b) Engine.Sync(b);
+			foreach (Component c in copies) Engine.Sync(c);
 			return root;
 		}
 
